@@ -1,0 +1,3 @@
+namespace DS50RecordCondition
+{
+}
