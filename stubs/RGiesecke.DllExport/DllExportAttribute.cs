@@ -1,0 +1,18 @@
+// Stand-in for the RGiesecke.DllExport attribute assembly (no package is served).
+// Only the attribute: the rewrite that turns marked statics into native exports is a Windows build step.
+using System;
+using System.Runtime.InteropServices;
+
+namespace RGiesecke.DllExport
+{
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = false)]
+    public class DllExportAttribute : Attribute
+    {
+        public DllExportAttribute(CallingConvention callingConvention)
+        {
+            CallingConvention = callingConvention;
+        }
+
+        public CallingConvention CallingConvention { get; set; }
+    }
+}
