@@ -387,7 +387,7 @@ namespace Zensatro.Shared.BelmeRel {
 						DataSize = (uint)(_initCounter - _delaySample);
 						StartPosition = (uint)this._delaySample;
 						StartAddress = _initAddress;
-						EndAddress = DataSize;
+						EndAddress = _initAddress + DataSize;
 						_isInitialized = true;
 					}
 					EndPosition = (uint)((EndPosition + length) % RingBufferSize);

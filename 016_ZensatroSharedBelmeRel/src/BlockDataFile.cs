@@ -150,14 +150,14 @@ namespace Zensatro.Shared.BelmeRel
                 _fileStream = new FileStream(FilePath, FileMode.Open);
             }
 
-            long seek = GetFilePosition(bufferNo);
+            long seek = GetFilePosition(bufferNo - StartFrameNo);
             _fileStream.Seek(seek, SeekOrigin.Begin);
 
             var tmpBuffer = MemoryMarshal.Cast<T, byte>(buffer);
             _fileStream.Write(tmpBuffer);
 
-            // bufferNo is used directly as the file position, but the count update subtracts
-            // StartFrameNo, so the two agree only when StartFrameNo is 0.
+            // bufferNo is a frame number: both the file position and the count are relative to
+            // StartFrameNo, as in ReadFrameData.
             if (BufferCount <= bufferNo - StartFrameNo)
             {
                 BufferCount = bufferNo - StartFrameNo + 1;

@@ -144,9 +144,9 @@ namespace Zensatro.Shared.BelmeRel
       // 入力データバッファを作成。
       if (cntChannels > 0)
       {
-        // Int32 data uses only DataBufferInt32; the other kinds use the real buffer, and
+        // IntReal data uses only DataBufferInt32; the other kinds use the real buffer, and
         // DoubleComplex also gets the imaginary one.
-        if (kind == InputChannelBufferKind.Int32)
+        if (kind == InputChannelBufferKind.IntReal)
         {
           // 整数形の場合。
           DataBufferInt32 = new int[cntChannels][];

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Reflection;
@@ -11,6 +12,34 @@ namespace Zensatro.Shared.BelmeRel
     /// </summary>
     public static class TypeUtility
     {
+        /// <summary>
+        /// Runs action on each element in enumeration order, enumerating self once.
+        /// </summary>
+        public static void ForEachExt<T>(this IEnumerable<T> self, Action<T> action)
+        {
+            foreach (var content in self)
+            {
+                action.Invoke(content);
+            }
+        }
+
+        /// <summary>
+        /// Copies the elements in order until the span is full; returns the number copied.
+        /// </summary>
+        public static int CopyToSpan<T>(this IEnumerable<T> self, Span<T> destination)
+        {
+            int count = 0;
+            foreach (var content in self)
+            {
+                if (count >= destination.Length)
+                {
+                    break;
+                }
+                destination[count++] = content;
+            }
+            return count;
+        }
+
         public static PropertyInfo[] GetPropertiesWithoutAttr<T>(this Type type, BindingFlags bindingAttr)
             where T : Attribute
         {

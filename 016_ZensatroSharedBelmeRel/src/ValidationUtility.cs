@@ -41,6 +41,36 @@ namespace Zensatro.Shared.BelmeRel
             DriveType.Removable,
         };
 
+        /// <summary>
+        /// Windows' rules on every platform, as the paths name Windows drives.
+        /// </summary>
+        private static char[] InvalidFileNameChars { get; } =
+            "\"<>|:*?\\/".Concat(Enumerable.Range(0, 32).Select(x => (char)x)).ToArray();
+        private static char[] InvalidPathChars { get; } =
+            "\"<>|".Concat(Enumerable.Range(0, 32).Select(x => (char)x)).ToArray();
+
+        /// <summary>
+        /// True when no file name character is invalid; with isPathValidate the drive ("C:") and the
+        /// separators are allowed and each folder or file name is checked.
+        /// </summary>
+        public static bool ValidateInvalidFileNameChar(string path, bool isPathValidate)
+        {
+            if (!isPathValidate)
+            {
+                return path.IndexOfAny(InvalidFileNameChars) < 0;
+            }
+            var body = (path.Length >= 2 && path[1] == ':' && char.IsLetter(path[0])) ? path.Substring(2) : path;
+            return body.Split('\\', '/').All(x => x.IndexOfAny(InvalidFileNameChars) < 0);
+        }
+
+        /// <summary>
+        /// True when the path holds no character invalid in a path.
+        /// </summary>
+        public static bool ValidateInvalidPathChar(string path)
+        {
+            return path.IndexOfAny(InvalidPathChars) < 0;
+        }
+
         public static bool ValidateDriveIsWritable(string path)
         {
             var driveInfos = DriveInfo.GetDrives();
