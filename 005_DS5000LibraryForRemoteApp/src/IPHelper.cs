@@ -32,6 +32,8 @@ namespace DS5000LibraryForRemoteApp
         public  const ushort PortWeb = 45999;
         public const ushort PortWebHttps = 5001;
         public const ushort PortWebSignalR = 46999;
+        /// <summary>Path of the relay server's hub, appended to GetUrlHostWebSignalR.</summary>
+        public const string SignalRHubPath = "RelayServerHub";
         public const ushort PortWebApiService = 47999;
 
         public static string GetUrlHostWeb(bool usingIP = false, int portNo = PortWeb)

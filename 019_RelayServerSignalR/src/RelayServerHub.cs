@@ -1,5 +1,5 @@
-using DS5000Library;
-using DS5000Library.Data;
+using DS5000LibraryForRemoteApp;
+using DS5000LibraryForRemoteApp.Data;
 using Microsoft.AspNetCore.SignalR;
 using System.Collections.Generic;
 using System.Threading.Tasks;
