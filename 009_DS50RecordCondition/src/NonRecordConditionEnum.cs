@@ -11,7 +11,7 @@ namespace DS50RecordCondition
         /// プラス
         /// </summary>
         [Description("+")]
-        PLUS,
+        Plus,
         /// <summary>
         /// マイナス
         /// </summary>
@@ -30,12 +30,13 @@ namespace DS50RecordCondition
         /// </summary>
         [Description("V")]
         V,
+        [Description("V")] Volt = V,
         [Description("Vrms")]
         Vrms,
         /// <summary>
-        /// Member is DBVrms but its label keeps the lowercase "dB" form.
+        /// Member is Db but its label keeps the full "dBVrms" form.
         /// </summary>
         [Description("dBVrms")]
-        DBVrms
+        Db
     }
 }
