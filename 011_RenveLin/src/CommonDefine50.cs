@@ -13,6 +13,10 @@ namespace RenveLin
         public const string COMMANDID_CHECK_IPADDRESS = "0";        /// Commandチェック用アドレス (同名であることの理由は無い、変えても良い）
         public const char COMMAND_SEPARATOR = ',';                  /// コマンドの区切り文字(BrarolixServerと実装する、asyncServerの中では使わないのでClient側とだけ合わせればOK
         public const string CONNECTDS5000PORT_FILENAME = @"Brarolix_ConnectPort.txt";               /// 接続先のunitのポートを定義したファイル名
+        public const string BraroLixSet = "BraroLixSet";              /// BraroLixSet の呼び出し名
+        public const string BraroLixSetString = "BraroLixSetString";  /// BraroLixSetString の呼び出し名
+        public const string BraroLixReadInt32 = "BraroLixReadInt32";  /// BraroLixReadInt32 の呼び出し名
+        public const int Jalnovo50Success = (int)ResultCodes50.Success; /// 成功の戻り値
         #endregion
 
         #region 列挙型定義
@@ -46,7 +50,18 @@ namespace RenveLin
         {
             Stop = 0,       // 録音が止まっている
             Monitor = 1,    // モニタ中
-            Record = 2      // 録音中
+            Record = 2,     // 録音中
+            // 同じ状態の別名
+            Waiting = Stop,
+            Standby = Stop,
+            STOP = Stop,
+            RECORDING_NONE = Stop,
+            IdlingRecorderStop = Stop,
+            Monitoring = Monitor,
+            Ready = Monitor,
+            Pause = Monitor,
+            Recording = Record,
+            Progress = Record
         }
         #endregion
 
@@ -58,7 +73,9 @@ namespace RenveLin
             Overrun = 1,        // スルーでデータが取れない、間に合わない状態
             OverRingbuffer = 2,        // DRAMでのリングバッファがオーバーした状態
             OutOfSpase = 3,        // 記録先(ssdなど）が満杯になってしまった状態
-            WriteError = 4        // 記録先書き込みエラー状態？
+            WriteError = 4,        // 記録先書き込みエラー状態？
+            WriteDelay = OverRingbuffer,                // 書き込みが間に合わずリングバッファがオーバーした
+            CapacityIsNotSufficient = OutOfSpase        // 記録先の容量不足
         }
         #endregion
 
@@ -122,7 +139,20 @@ namespace RenveLin
             /// <summary>
             /// 記録時間
             /// </summary>
-            RecordingTime = 3
+            RecordingTime = 3,
+            // 同じ設定の別名
+            Voltage = VoltageRange,
+            DataFactor = FrequencyRange,
+            Search = IsStopByRecordingTime,
+            SerchTime = RecordingTime
+        }
+
+        /// <summary>
+        /// 記録オプションの番号 (記録条件設定の種類と同じ値)
+        /// </summary>
+        public enum RecordOptionIndex
+        {
+            StopByRecordingTime = RecordConditionSettingKind.IsStopByRecordingTime
         }
         #endregion
 
@@ -229,7 +259,71 @@ namespace RenveLin
 
 			BRAROLIX_GetThroughputRemainingDataCount = 9904,        //スループット残りデータ数取得
 			BRAROLIX_GetInstPulseValue = 9950,        //現在のインパルス値取得
-			BRAROLIX_AnotherStartingLine = 9999        // ---------- DS5000用はここから ----------
+			BRAROLIX_AnotherStartingLine = 9999,        // ---------- DS5000用はここから ----------
+            StartMonitor = 10000,        //モニタ条件に従って波形の出力を開始 (CH_StartMonitoring)
+            StopMonitor = 10001,        //モニタ・記録の停止
+            HardwareSoftReboot = 10002,        //DS5000の再起動
+            Play = 10003,        //演奏
+            SystemSetAppVersion = 10004,        //アプリケーションバージョン設定
+            SystemSetAppVersion2 = 10005,        //アプリケーションバージョン2設定
+            SystemSetBuildDate = 10006,        //ビルド日付設定
+            SetLevelCompareResult = 10007,        //レベル比較結果設定
+            SetRecordConditionFileName = 10008,        //記録条件ファイル名設定
+
+            // DS5000Main での名前
+            HardwareOn = BRAROLIX_ConnectHardware,
+            HardwareOff = BRAROLIX_Shutdown,
+            ChangeConnectAppStatus = BRAROLIX_UpdateConnectStatus,
+            SystemSwitchUpdateMode = BRAROLIX_AllUpdate,
+            SystemUpdate = BRAROLIX_GetUpdateResult,
+            HardwareReboot = BRAROLIX_Reboot,
+            SystemGetAppVersion = BRAROLIX_GetDS5000AppVersion,
+            SystemSetUnitName = BRAROLIX_SetDSName,
+            SystemGetUnitName = BRAROLIX_GetDSName,
+            SystemSetMultiUnitConnection = BRAROLIX_SetDSNumber,
+            SystemSetMultiUnitStartInputChannelIndex = BRAROLIX_SetStartInputChannel,
+            SystemSetMultiUnitEndInputChannelIndex = BRAROLIX_SetEndInputChannel,
+            SystemSetMultiUnitStartExternalChannelIndex = BRAROLIX_SetStartExternalChannel,
+            SystemSetMultiUnitEndExternalChannelIndex = BRAROLIX_SetEndExternalChannel,
+            TurnOnPhone = BRAROLIX_SetPhoneOutChannel,
+            SetPhoneVolume = BRAROLIX_SetPhoneOutVolume,
+            SetBackLightOff = BRAROLIX_SetLightOffTimer,
+            SetBackLightOffMin = BRAROLIX_SetLightOffTimeMinute,
+            GetIsFanOperation = BRAROLIX_GetFanOperationState,
+            GetPowerStatus = BRAROLIX_GetPowerSupplyAndBatteryStatus,
+            GetBatteryLevel = BRAROLIX_GetBatteryPower,
+            SetPhoneMute = BRAROLIX_SetPhoneOutMute,
+            StartMonitoring = BRAROLIX_StartMonitor,
+            StartRecording = BRAROLIX_StartRecording,
+            StopMonitoringOrStopRecording = BRAROLIX_StopMonitorOrRecording,
+            SetLevelMonitorDisplayType = BRAROLIX_SetLevelMonitorDisplayType,
+            AreRecordingConditionOrAlarmConditionOk = BRAROLIX_LoadRecordCondition,
+            AreRecordingConditionOrAlarmConditionOkInList = BRAROLIX_DeleteRecordCondition,
+            LoadRecordingConditionOrAlarmConditionOrFinalRecondingConditionToList = BRAROLIX_ImportRecordCondition,
+            SelectRecordingTargetStorage = BRAROLIX_SwitchTargetStorage,
+            AreRecordingSettingsAlarmSettingsAndSearch = BRAROLIX_ChangeCurrentRecordConditionSetting,
+            LoadAlarmConditionOrRecondingConditionFromListByFile = BRAROLIX_NeedsFrequencyRangeChange,
+            TurnOnWirelessLanAP = BRAROLIX_StartWirelessLanAP,
+            TurnOffWirelessLanAP = BRAROLIX_StopWirelessLanAP,
+
+            // PC側 (002) での名前
+            sysget_FANState = BRAROLIX_GetFanOperationState,
+            sysget_PowerBatteryState = BRAROLIX_GetPowerSupplyAndBatteryStatus,
+            sysget_BatteryPower = BRAROLIX_GetBatteryPower,
+            sysget_DSName = BRAROLIX_SetDSName
+        }
+
+        /// <summary>
+        /// 記録条件・表示設定のコマンドID (BrarolixCommand と同じ値)
+        /// </summary>
+        public enum DataType
+        {
+            GetIsExistAWAnalyzer = BrarolixCommand.BRAROLIX_NeedsFrequencyRangeChange,
+            SetCurrentCondition = BrarolixCommand.BRAROLIX_LoadRecordCondition,
+            DeleteCondition = BrarolixCommand.BRAROLIX_DeleteRecordCondition,
+            ImportCondition = BrarolixCommand.BRAROLIX_ImportRecordCondition,
+            SetRecordOption = BrarolixCommand.BRAROLIX_ChangeCurrentRecordConditionSetting,
+            SetLevelMonitorDisplayType = BrarolixCommand.BRAROLIX_SetLevelMonitorDisplayType
         }
         #endregion
 

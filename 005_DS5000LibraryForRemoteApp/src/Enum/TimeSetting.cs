@@ -14,7 +14,14 @@ namespace DS5000LibraryForRemoteApp.Enum
     {
         Stop = 0,
         Monitoring = 1,
-        Recording = 2
+        Recording = 2,
+        // The unit's names for the same states (MainView, DS5000CommandDummy)
+        Standby = Stop,
+        Pause = Monitoring,
+        Progress = Recording,
+        STOP = Stop,
+        START = Monitoring,
+        RECORD = Recording
     }
 
     /// <summary>
