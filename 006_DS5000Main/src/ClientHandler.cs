@@ -137,9 +137,9 @@ namespace DS5000Main
 
                     if (ret == 0)       //正常
                     {
-                        // The result is discarded. The command object itself is filled with the
+                        // There is no result: the command object itself is filled with the
                         // return items that are sent back.
-                        _ = CommandManager.GetInstance().ExecuteCommand(_revCommand);
+                        CommandManager.GetInstance().ExecuteCommand(_revCommand);
 
                         if (_revCommand.Command == "BraroLixSetString")
                         {

@@ -52,7 +52,7 @@ namespace DS5000Main
         /// <param name="command">コマンド</param>
         /// <param name="argument">引数</param>
         /// <returns></returns>
-        public int ExecuteCommand(string command, string[] argument)
+        public int ExecuteCommand(string command, params string[] argument)
         {
             NetworkCommand networkCommand = new NetworkCommand();   // ユーザはここに指定した値を参照する。
             networkCommand.Command = command;

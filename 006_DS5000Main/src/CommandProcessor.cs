@@ -530,13 +530,13 @@ namespace DS5000Main
                         int[] mSampleCountInterval = new int[1];
 
                         iret = _ds5000Access.BraroLixGetThroughputDataDS3000(
-                             samplingBufferArray: samplingBufferArray,
-                             oScaleArray: oScaleArray,
-                             triposArray: triposArray,
-                             returnWaveformSize: returnWaveformSize,
-                             mSampleCountInterval: mSampleCountInterval,
-                             channelNum: ch,
-                             position: position);
+                             samplingBufferArray,
+                             oScaleArray,
+                             triposArray,
+                             returnWaveformSize,
+                             mSampleCountInterval,
+                             ch,
+                             position);
 
                         if (mSampleCountInterval[0] > 0)
                         {
@@ -576,16 +576,16 @@ namespace DS5000Main
                         int[] returnLast = new int[1];
 
                         iret = _ds5000Access.BraroLixGetThroughputData(
-                            data: data, 
-                            volt_wf1: throughputData,
-                            volt_thr: thresholdData, 
-                            return_time: timeData, 
-                            return_time_d: durationData, 
-                            return_serial: serial, 
-                            return_ch: returnChannel, 
-                            return_last: returnLast, 
-                            ch: ch,
-                            position: position);
+                            data, 
+                            throughputData,
+                            thresholdData, 
+                            timeData, 
+                            durationData, 
+                            serial, 
+                            returnChannel, 
+                            returnLast, 
+                            ch,
+                            position);
 
                         if (returnLast[0] > 0)
                         {
@@ -629,14 +629,14 @@ namespace DS5000Main
                         int[] returnLast = new int[1];
 
                         iret = _ds5000Access.SoltaToGetThroughputDataDirectDsp(
-                            data: data, 
-                            volt_wf1: throughputData,
-                            volt_thr: thresholdData, 
-                            time: timeData, 
-                            dur: durationData, 
-                            serial: serial, 
-                            return_ch: returnChannel, 
-                            return_last: returnLast);
+                            data, 
+                            throughputData,
+                            thresholdData, 
+                            timeData, 
+                            durationData, 
+                            serial, 
+                            returnChannel, 
+                            returnLast);
 
                         if (returnLast[0] > 0)
                         {

@@ -209,6 +209,63 @@ namespace DS5000Main
         public static readonly string ExistOptionDS0502 = "DS-0502";
 
         /// <summary>
+        /// DS5000Access.dll の関数名 (CommandProcessor のコマンド名)
+        /// </summary>
+        public const string DLL_FUNCTION_BRAROLIXSET = CommonDefine50.BraroLixSet;
+        public const string DLL_FUNCTION_BRAROLIXREADSTRING = "BraroLixReadString";
+        public const string DLL_FUNCTION_BRAROLIXREADINT32 = CommonDefine50.BraroLixReadInt32;
+        public const string DLL_FUNCTION_BRAROLIXREADFLOAT = "BraroLixReadFloat";
+
+        /// <summary>
+        /// BraroLixSet のコマンドID
+        /// </summary>
+        public enum BraroLixSetID
+        {
+            MeasuringStop = CommonDefine50.BrarolixCommand.BRAROLIX_StopMonitorOrRecording,     // 計測停止
+        }
+
+        /// <summary>
+        /// BraroLixReadString のコマンドID
+        /// </summary>
+        public enum BraroLixReadStringID
+        {
+            DSPVersion = CommonDefine50.BrarolixCommand.BRAROLIX_GetDspVersion,
+            FPGARomVersion = CommonDefine50.BrarolixCommand.BRAROLIX_GetFpgaVersion,
+            TotalSystemId = CommonDefine50.BrarolixCommand.BRAROLIX_GetUnitModelName,          // ユニット名 (引数：ユニット番号)
+        }
+
+        /// <summary>
+        /// BraroLixReadInt32 / BraroLixReadFloat のコマンドID
+        /// </summary>
+        public enum BraroLixReadInt32ID
+        {
+            UnitCount = CommonDefine50.BrarolixCommand.BRAROLIX_GetUnitCount,
+            ExternalChannelCountTotalSystem = CommonDefine50.BrarolixCommand.BRAROLIX_GetMountedInputChannelCount,   // 入力チャネル数
+            ExternalChannelCount = CommonDefine50.BrarolixCommand.BRAROLIX_GetMountedExternalChannelCount,
+            WorkBufSize = CommonDefine50.BrarolixCommand.BRAROLIX_GetMaxFrequencyRange,       // 搭載最大レンジ (float)
+            BatteryCount = CommonDefine50.BrarolixCommand.BRAROLIX_GetBatteryUnitStatus,
+        }
+
+        /// <summary>
+        /// SSID・パスワード生成の値
+        /// </summary>
+        public static class ValuesConstants
+        {
+            public const int ADJUST_MAC_TO_UNIQUE_NUMBER_4 = 4;
+            public const int ADJUST_MAC_TO_UNIQUE_NUMBER_5 = 5;
+            public const int SSID_LENGTH = 8;
+            public const int PASSWORD_LENGTH = 8;
+            public const string DEFAULT_SSID = "DS5000";
+        }
+
+        /// <summary>
+        /// 周波数レンジ判定 (AW Analyzer) の結果
+        /// </summary>
+        public enum AnalyzeResult
+        {
+        }
+
+        /// <summary>
         /// 要素の書き込みをスレッドセーフに行う文字列配列
         /// </summary>
         public class StringArray
@@ -858,6 +915,8 @@ namespace DS5000Main
             Boot,
             EndProcess,
             Lock,
+            Running = Lock,         // PCアプリが操作中
+            Closing = EndProcess,   // 終了処理中
         }
 
         /// <summary>
@@ -876,6 +935,7 @@ namespace DS5000Main
         {
             YesNo = 0,
             OK,
+            Error = OK,
         }
 
         /// <summary>
@@ -967,5 +1027,23 @@ namespace DS5000Main
             var result = source <= 0.001f ? 0 : ((10 * Math.Log10(source) + 30) / 30);
             return (float)result;
         }
+    }
+
+    /// <summary>
+    /// 記録先パスの設定 (BraroLixSetString のコマンドID)
+    /// </summary>
+    public enum PlayPathName
+    {
+        SetRecordingFolder = CommonDefine50.BrarolixCommand.BRAROLIX_SetSaveDriveName,
+        SetRecordConditionFileName = CommonDefine50.BrarolixCommand.SetRecordConditionFileName,
+    }
+
+    /// <summary>
+    /// 無線LANアクセスポイントの開始・停止 (BraroLixSet のコマンドID)
+    /// </summary>
+    public enum SoltatoSetFunction
+    {
+        SetWirelessLanAccessPoint_ON = CommonDefine50.BrarolixCommand.TurnOnWirelessLanAP,
+        SetWirelessLanAccessPoint_OFF = CommonDefine50.BrarolixCommand.TurnOffWirelessLanAP,
     }
 }

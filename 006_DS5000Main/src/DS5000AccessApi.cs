@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 
-using brarolix;
-
 namespace DS5000Main
 {
     /// <summary>

@@ -5,19 +5,14 @@ using System.Threading;
 using System.Windows;
 
 using static DS5000Main.CommonDefine;
-using static DS5000Main.KeyManager;
 
 namespace DS5000Main
 {
-    public class DS5000MainController
+    public partial class DS5000MainController
     {
         private readonly CommandManager _commandManager;
         private MainView? _view;
-        private readonly MainModel _mainModel;
-        private readonly SignalRClient _remoteAppClient;
 
-
-        private KeyManager _keyManager;
 
         public DS5000MainController(MainModel model, SignalRClient remoteAppClient)
         {
@@ -25,9 +20,6 @@ namespace DS5000Main
 
             _mainModel = model;
             _remoteAppClient = remoteAppClient;
-
-
-            _keyManager = new KeyManager(model, remoteAppClient);
 
         }
 
@@ -44,19 +36,19 @@ namespace DS5000Main
 
         public int InitializeDS50()
         {
-            return _commandManager.ExecuteCommandReturnInt("SoltaToOpenExtFunc000", Array.Empty<string>());
+            return _commandManager.ExecuteCommand("SoltaToOpenExtFunc000", Array.Empty<string>());
         }
 
         public int DeinitializeDS50()
         {
-            return _commandManager.ExecuteCommandReturnInt("SoltaToCloseExtFunc", Array.Empty<string>());
+            return _commandManager.ExecuteCommand("SoltaToCloseExtFunc", Array.Empty<string>());
         }
 
         private void SetModel()
         {
-            // Open puts both statuses in Boot; MainView enables its grid only while the operation
-            // status is Boot.
-            _mainModel.ConnectStatusValue = CommonDefine.ConnectStatus.Boot;
+            // Open puts the connect status in None (no client) and the operation status in Boot;
+            // MainView enables its grid only while the operation status is Boot.
+            _mainModel.ConnectStatusValue = CommonDefine.ConnectStatus.None;
             _mainModel.OperationStatusValue = OperationStatus.Boot;
         }
 
@@ -76,15 +68,5 @@ namespace DS5000Main
             }).Start();
         }
 
-        public void Close()
-        {
-
-            Application.GetInstance()?.Shutdown();
-        }
-
-        public void OpenDiskManagement()
-        {
-            _commandManager.ExecuteCommand("OpenDiskManagement", Array.Empty<string>());
-        }
     }
 }

@@ -27,7 +27,7 @@ namespace DS5000Main
     /// <summary>
     /// DS5000MainのController
     /// </summary>
-    public class DS5000MainController
+    public partial class DS5000MainController
     {
         // Classes
         private TCPServerAsync _tcpServerAsync;

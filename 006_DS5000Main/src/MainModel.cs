@@ -5,6 +5,7 @@ using System.Threading;
 using DS50RecordCondition;
 using static RenveLin.CommonDefine50;
 using Zensatro.Shared.BelraLor;
+using BatteryStatus = Zensatro.Shared.BelraLor.BatteryStatus;
 
 
 namespace DS5000Main

@@ -7,8 +7,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Shapes;
-using AnalyzeResult = CommonDefine.AnalyzeResult;
-using MessageDialogType = CommonDefine.MessageDialogType;
+using AnalyzeResult = DS5000Main.CommonDefine.AnalyzeResult;
+using MessageDialogType = DS5000Main.CommonDefine.MessageDialogType;
+using static RenveLin.CommonDefine50;
 
 namespace DS5000Main
 {

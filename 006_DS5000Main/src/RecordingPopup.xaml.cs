@@ -5,7 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using LevelMonitorDisplayType = CommonDefine.LevelMonitorDisplayType;
+using LevelMonitorDisplayType = DS5000Main.CommonDefine.LevelMonitorDisplayType;
+using static RenveLin.CommonDefine50;
 
 namespace DS5000Main
 {

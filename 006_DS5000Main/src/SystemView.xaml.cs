@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using MessageDialogType = CommonDefine.MessageDialogType;
+using MessageDialogType = DS5000Main.CommonDefine.MessageDialogType;
 
 namespace DS5000Main
 {
