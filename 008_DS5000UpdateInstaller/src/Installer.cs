@@ -106,9 +106,12 @@ namespace DS5000UpdateInstaller
                 shortcut.Save();
 
                 // Releasing the COM wrappers right away frees the Windows Script Host objects
-                // instead of waiting for garbage collection.
-                Marshal.FinalReleaseComObject(shortcut);
-                Marshal.FinalReleaseComObject(shell);
+                // instead of waiting for garbage collection (where they are COM objects).
+                if (Marshal.IsComObject(shell))
+                {
+                    Marshal.FinalReleaseComObject(shortcut);
+                    Marshal.FinalReleaseComObject(shell);
+                }
 
                 Thread.Sleep(1000);
             }
