@@ -719,7 +719,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadLongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -736,7 +736,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadLongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -754,7 +754,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Overall);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Overall);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadLongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -773,8 +773,8 @@ namespace Lanvaren
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
             // The two OR steps are order-independent. Each adds one section to the request.
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadLongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -793,8 +793,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadLongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -842,7 +842,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32LongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -856,7 +856,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32LongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -873,7 +873,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Overall);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Overall);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32LongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -891,8 +891,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32LongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -907,8 +907,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32LongOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -954,7 +954,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -968,7 +968,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -985,7 +985,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Overall);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Overall);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1002,8 +1002,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1018,8 +1018,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1058,7 +1058,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32FloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1072,7 +1072,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32FloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1086,7 +1086,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Overall);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Overall);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32FloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1100,8 +1100,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32FloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1116,8 +1116,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32FloatOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1160,7 +1160,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1174,7 +1174,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1191,7 +1191,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)Auxiliary.Overall;
+            oaAuxBuf.Flag = (UInt32)ReadFlags.Overall;
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1205,8 +1205,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1221,8 +1221,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1265,7 +1265,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32ComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1281,7 +1281,7 @@ namespace Lanvaren
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
             // The request struct is new, so OR-ing one flag into it leaves Auxiliary2 as the only
             // section requested, the same as plain assignment.
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32ComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1295,7 +1295,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Overall);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Overall);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32ComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1309,8 +1309,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32ComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1325,8 +1325,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBuf, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32ComplexOverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBuf, ref oaAuxBuf);
             if (rt == ResultCodes.Success)
@@ -1374,7 +1374,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloat2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1389,7 +1389,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloat2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1407,7 +1407,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Overall);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Overall);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloat2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1426,8 +1426,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloat2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1443,8 +1443,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToReadFloat2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1493,7 +1493,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32Float2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1509,7 +1509,7 @@ namespace Lanvaren
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
             // OR into a new request struct, so Auxiliary2 is the only section requested.
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32Float2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1524,7 +1524,7 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag = (UInt32)(LanvarenApi.Auxiliary.Overall);
+            oaAuxBuf.Flag = (UInt32)(LanvarenApi.ReadFlags.Overall);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32Float2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1539,8 +1539,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary1);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary1);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32Float2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1556,8 +1556,8 @@ namespace Lanvaren
         {
             Int32 cmdLen = cmdBuf.Length;
             LanvarenApi.OverallAndAuxiliaryStruct oaAuxBuf = new LanvarenApi.OverallAndAuxiliaryStruct();
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Overall);
-            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.Auxiliary.Auxiliary2);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Overall);
+            oaAuxBuf.Flag |= (UInt32)(LanvarenApi.ReadFlags.Auxiliary2);
             Array.Resize(ref datBufX, datLen);
             Array.Resize(ref datBufY, datLen);
             ResultCodes rt = LanvarenApi.SoltaToRead32Float2OverallAux(this.soltatoHandle, cmdBuf, cmdLen, datLen, datBufX, datBufY, ref oaAuxBuf);
@@ -1605,8 +1605,8 @@ namespace Lanvaren
             // YREMCON and YOVER are both requested. The output parameters are written only on
             // Success.
             LanvarenApi.RemconAndInputoverStruct oaOverBuf = new LanvarenApi.RemconAndInputoverStruct();
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YREMCON;
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YOVER;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.RemconKey;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.InputOver;
             Array.Resize(ref datBuf, datLen);
             if (revBuf != null)
             {
@@ -1633,7 +1633,7 @@ namespace Lanvaren
             Int32 datLen = checked((Int32)maxDatLen * (Int32)maxChCount);
             Int32 revLen = (revBuf == null) ? 0 : (Int32)maxDatLen;
             LanvarenApi.RemconAndInputoverStruct oaOverBuf = new LanvarenApi.RemconAndInputoverStruct();
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YOVER;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.InputOver;
             Array.Resize(ref datBuf, datLen);
             if (revBuf != null)
             {
@@ -1659,8 +1659,8 @@ namespace Lanvaren
             Int32 datLen = checked((Int32)maxDatLen * (Int32)maxChCount);
             Int32 revLen = (revBuf == null) ? 0 : (Int32)maxDatLen;
             LanvarenApi.RemconAndInputoverStruct oaOverBuf = new LanvarenApi.RemconAndInputoverStruct();
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YREMCON;
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YOVER;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.RemconKey;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.InputOver;
             Array.Resize(ref datBuf, datLen);
             if (revBuf != null)
             {
@@ -1684,7 +1684,7 @@ namespace Lanvaren
             Int32 datLen = checked((Int32)maxDatLen * (Int32)maxChCount);
             Int32 revLen = (revBuf == null) ? 0 : (Int32)maxDatLen;
             LanvarenApi.RemconAndInputoverStruct oaOverBuf = new LanvarenApi.RemconAndInputoverStruct();
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YOVER;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.InputOver;
             Array.Resize(ref datBuf, datLen);
             if (revBuf != null)
             {
@@ -1707,8 +1707,8 @@ namespace Lanvaren
             Int32 datLen = checked((Int32)maxDatLen * (Int32)maxChCount);
             Int32 revLen = (revBuf == null) ? 0 : (Int32)maxDatLen;
             LanvarenApi.RemconAndInputoverStruct oaOverBuf = new LanvarenApi.RemconAndInputoverStruct();
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YREMCON;
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YOVER;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.RemconKey;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.InputOver;
             Array.Resize(ref datBuf, datLen);
             if (revBuf != null)
             {
@@ -1732,7 +1732,7 @@ namespace Lanvaren
             Int32 datLen = checked((Int32)maxDatLen * (Int32)maxChCount);
             Int32 revLen = (revBuf == null) ? 0 : (Int32)maxDatLen;
             LanvarenApi.RemconAndInputoverStruct oaOverBuf = new LanvarenApi.RemconAndInputoverStruct();
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YOVER;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.InputOver;
             Array.Resize(ref datBuf, datLen);
             if (revBuf != null)
             {
@@ -1755,8 +1755,8 @@ namespace Lanvaren
             Int32 datLen = checked((Int32)maxDatLen * (Int32)maxChCount);
             Int32 revLen = (revBuf == null) ? 0 : (Int32)maxDatLen;
             LanvarenApi.RemconAndInputoverStruct oaOverBuf = new LanvarenApi.RemconAndInputoverStruct();
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YREMCON;
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YOVER;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.RemconKey;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.InputOver;
             Array.Resize(ref datBuf, datLen);
             if (revBuf != null)
             {
@@ -1780,7 +1780,7 @@ namespace Lanvaren
             Int32 datLen = checked((Int32)maxDatLen * (Int32)maxChCount);
             Int32 revLen = (revBuf == null) ? 0 : (Int32)maxDatLen;
             LanvarenApi.RemconAndInputoverStruct oaOverBuf = new LanvarenApi.RemconAndInputoverStruct();
-            oaOverBuf.Flag |= (UInt32)LanvarenApi.Inputover.YOVER;
+            oaOverBuf.Flag |= (UInt32)LanvarenApi.ReadFlags.InputOver;
             Array.Resize(ref datBuf, datLen);
             if (revBuf != null)
             {

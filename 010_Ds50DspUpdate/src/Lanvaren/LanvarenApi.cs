@@ -1703,6 +1703,10 @@ namespace Lanvaren
             /// FJ7000
             /// </summary>
             DS3200 = 0x00003200,
+            // Interface models the DSP updater accepts; each value is its model number, as above.
+            DS2302 = 0x00002302,
+            DS2602 = 0x00002602,
+            DS2612 = 0x00002612,
             /// <summary>
             /// CF9000 host conversion device
             /// </summary>
