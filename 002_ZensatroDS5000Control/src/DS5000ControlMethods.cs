@@ -209,11 +209,11 @@ namespace Zensatro.DS5000Control
 
             switch (result)
             {
-                case MeasurementControlResult.GeneralError:
-                case MeasurementControlResult.MeasurementError:
-                case MeasurementControlResult.SendBufferOverflowError:
-                case MeasurementControlResult.SynchronousMeasurementError:
-                case MeasurementControlResult.ServiceParameterError:
+                case MeasurementControlResult.UnknownError:
+                case MeasurementControlResult.HardwareAccessError:
+                case MeasurementControlResult.ThroughputOverrun:
+                case MeasurementControlResult.InvalidMultipleFrameConnection:
+                case MeasurementControlResult.InvalidParameter:
                     ret = true;
                     break;
             }

@@ -398,7 +398,7 @@ namespace Zensatro.DS5000Control
             MeasurementControlResult result = MeasurementControlResult.Success;
 
             if (_hardwareSetting.InputSetting != null && IsConnected() == true) {
-                if (ch >= 0 && ch < _hardwareSetting.InputSetting.Channels.Length && ((int)coupling) >= (int)CouplingKind.AcCoupling && ((int)coupling) <= (int)CouplingKind.DcCoupling) {
+                if (ch >= 0 && ch < _hardwareSetting.InputSetting.Channels.Length && ((int)coupling) >= (int)CouplingKind.Ac && ((int)coupling) <= (int)CouplingKind.Dc) {
                     _hardwareSetting.InputSetting.Channels[ch].Coupling = coupling;
                 }
                 else {
@@ -445,7 +445,7 @@ namespace Zensatro.DS5000Control
                 if(this.GetHardwareSystemKind() == HardwareSystemKind.System100kHz) {
                     result = MeasurementControlResult.UnsupportedHardware;
                 }
-                else if(ch >= 0 && ch < _hardwareSetting.InputSetting.Channels.Length && ( AnalogFilterKind.Iec61260 <= filter && filter <= AnalogFilterKind.FhAaEliminatedIec61260 )) {
+                else if(ch >= 0 && ch < _hardwareSetting.InputSetting.Channels.Length && ( AnalogFilterKind.Flat <= filter && filter <= AnalogFilterKind.CWeight )) {
                     _hardwareSetting.InputSetting.Channels[ch].AnalogFilter = filter;
                 }
                 else {
@@ -543,7 +543,7 @@ namespace Zensatro.DS5000Control
             MeasurementControlResult result = MeasurementControlResult.Success;
 
             if (_hardwareSetting.ExternalSetting != null && IsConnected() == true) {
-                if (ch >= 0 && ch < this.GetExistExternalChCount() && ((int)coupling) >= (int)CouplingKind.AcCoupling  && ((int)coupling) <= (int)CouplingKind.DcCoupling) {
+                if (ch >= 0 && ch < this.GetExistExternalChCount() && ((int)coupling) >= (int)CouplingKind.Ac  && ((int)coupling) <= (int)CouplingKind.Dc) {
                     _hardwareSetting.ExternalSetting.Channels[ch].Coupling = coupling;
                 }
                 else {
@@ -564,7 +564,7 @@ namespace Zensatro.DS5000Control
             MeasurementControlResult result = MeasurementControlResult.Success;
 
             if (_hardwareSetting.ExternalSetting != null && IsConnected() == true) {
-                if (ch >= 0 && ch < this.GetExistExternalChCount() && ((int)slope) >= (int)SlopeKind.Minus  && ((int)slope) <= (int)SlopeKind.Plus) {
+                if (ch >= 0 && ch < this.GetExistExternalChCount() && ((int)slope) >= (int)SlopeKind.Plus  && ((int)slope) <= (int)SlopeKind.Minus) {
                     _hardwareSetting.ExternalSetting.Channels[ch].Slope = slope;
                 }
                 else {
@@ -829,7 +829,7 @@ namespace Zensatro.DS5000Control
         public MeasurementControlResult SetTriggerSource(TriggerSourceKind triggerSource) {
             MeasurementControlResult result = MeasurementControlResult.Success;
 
-            if (((int)triggerSource) >= (int)TriggerSourceKind.InternalTrigger  && ((int)triggerSource) <= (int)TriggerSourceKind.ExternalTrigger) {
+            if (((int)triggerSource) >= (int)TriggerSourceKind.Internal  && ((int)triggerSource) <= (int)TriggerSourceKind.External) {
                 _condition.CommonCondition.TriggerSource = triggerSource;
             }
             else {
@@ -863,7 +863,7 @@ namespace Zensatro.DS5000Control
         public MeasurementControlResult SetInternalTrigSlope(SlopeKind slope) {
             MeasurementControlResult result = MeasurementControlResult.Success;
 
-            if (((int)slope) >= (int)SlopeKind.Minus  && ((int)slope) <= (int)SlopeKind.Plus) {
+            if (((int)slope) >= (int)SlopeKind.Plus  && ((int)slope) <= (int)SlopeKind.Minus) {
                 _condition.CommonCondition.TrigSlope = slope;
             }
             else {
@@ -1050,7 +1050,7 @@ namespace Zensatro.DS5000Control
             MeasurementControlResult result = MeasurementControlResult.Success;
 
             if (IsConnected() == true) {
-                if(channel >= 0 && channel < _condition.SigOutConditionList.Count && (newVal == OutputSignalKind.Sin || newVal == OutputSignalKind.PureRandom )) {
+                if(channel >= 0 && channel < _condition.SigOutConditionList.Count && (newVal == OutputSignalKind.SineWave || newVal == OutputSignalKind.PureRandom )) {
                     result = _hardwareController.HardwareAccess.SetSigoutKindFlag(channel, (int)newVal);
                 }
                 else {
@@ -1169,7 +1169,7 @@ namespace Zensatro.DS5000Control
             MeasurementControlResult result = MeasurementControlResult.Success;
 
             if (IsConnected() == true) {
-                if(channel >= 0 && channel < _condition.SigOutConditionList.Count && ((int)newVal) >= (int)SignalOutputBurstModeKind.Linear  && ((int)newVal) <= (int)SignalOutputBurstModeKind.Cyclic) {
+                if(channel >= 0 && channel < _condition.SigOutConditionList.Count && ((int)newVal) >= (int)SignalOutputBurstModeKind.ContinuousBurst  && ((int)newVal) <= (int)SignalOutputBurstModeKind.SingleBurst) {
                     _hardwareController.HardwareAccess.SetSigoutBurstModeFlag(channel, (int)newVal);
                 }
                 else {

@@ -1121,11 +1121,11 @@ namespace Zensatro.DS5000Control
         /// <summary>
         /// 立ち上がり
         /// </summary>
-        PLUS = 0,
+        Plus = 0,
         /// <summary>
         /// 立ち下がり
         /// </summary>
-        MINUS = 1,
+        Minus = 1,
     }
 
     /// <summary>
@@ -1140,8 +1140,8 @@ namespace Zensatro.DS5000Control
         /// <summary>
         /// AC is 0 and DC is 1.
         /// </summary>
-        AC = 0,
-        DC = 1,
+        Ac = 0,
+        Dc = 1,
     }
 
     /// <summary>

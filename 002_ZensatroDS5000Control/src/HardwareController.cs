@@ -89,7 +89,7 @@ namespace Zensatro.DS5000Control
 
             // Only the standard kind opens the link. Other kinds go on with the object left by
             // SearchHardware, which must therefore have been called.
-            if (kind == HardwareAccessKind.Standard)
+            if (kind == HardwareAccessKind.DS)
             {
                 result = HardwareAccess.Connect();
             }

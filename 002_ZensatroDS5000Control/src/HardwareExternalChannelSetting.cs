@@ -42,7 +42,7 @@ namespace Zensatro.DS5000Control
         /// false： DC
         /// true： AC
         /// </summary>
-        public CouplingKind Coupling { get; set; } = CouplingKind.DC;
+        public CouplingKind Coupling { get; set; } = CouplingKind.Dc;
 
         /// <summary>
         /// トリガスロープの設定値を取得／セットする

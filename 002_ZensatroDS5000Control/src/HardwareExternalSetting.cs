@@ -140,8 +140,8 @@ namespace Zensatro.DS5000Control
             // 回転数／トリガ入力のチャンネル数出し
             foreach (var channel in Channels)
             {
-                // Any type other than Rpm is counted as a trigger channel.
-                if (channel.Type == ExternalChannelType.Rpm)
+                // Any type other than Revolution is counted as a trigger channel.
+                if (channel.Type == ExternalChannelType.Revolution)
                 {
                     revChCount++;
                 }
