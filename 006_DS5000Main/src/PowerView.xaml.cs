@@ -106,26 +106,22 @@ namespace DS5000Main
 
             switch (model.BatteryStatusForBelraLor)
             {
-                // These four states share one display text.
-                case BelraLor.BatteryStatus.PowerSupplyNotConnect:
-                case BelraLor.BatteryStatus.BatteryNotConnect:
-                case BelraLor.BatteryStatus.BatteryNormalNotCharge:
-                case BelraLor.BatteryStatus.BatteryFull:
+                // These states (the names DS5000StatusMonitor sets) share one display text.
+                case BelraLor.BatteryStatus.DcOperation:
+                case BelraLor.BatteryStatus.NotInstall:
+                case BelraLor.BatteryStatus.NotCharging:
+                case BelraLor.BatteryStatus.AcOperation:
+                case BelraLor.BatteryStatus.Discharging:
+                case BelraLor.BatteryStatus.NoUnit:
                     statusDisplay = DS5000Main.Resources.Resource.UI_DSTP30_06_009;
                     break;
-                case BelraLor.BatteryStatus.BatteryNormalCharging:
+                case BelraLor.BatteryStatus.Charging:
                     statusDisplay = DS5000Main.Resources.Resource.UI_DSTP30_06_008;
                     break;
-                case BelraLor.BatteryStatus.BatteryLow:
+                case BelraLor.BatteryStatus.BatteryAlarm:
                     statusDisplay = DS5000Main.Resources.Resource.UI_DSTP30_06_017;
                     break;
-                case BelraLor.BatteryStatus.BatteryAbnormal:
-                    statusDisplay = DS5000Main.Resources.Resource.UI_DSTP30_06_020;
-                    break;
-                case BelraLor.BatteryStatus.BatteryAbnormalCharging:
-                    statusDisplay = DS5000Main.Resources.Resource.UI_DSTP30_06_018;
-                    break;
-                case BelraLor.BatteryStatus.BatteryAbnormalNotCharge:
+                case BelraLor.BatteryStatus.ChargeStop:
                     statusDisplay = DS5000Main.Resources.Resource.UI_DSTP30_06_019;
                     break;
             }
