@@ -3,7 +3,7 @@ namespace DS5000Update
     /// <summary>
     /// DM情報
     /// </summary>
-    public struct UpdateInformation
+    public class UpdateInformation
     {
         // IPAddress
         public string IPAddress { get; set; }

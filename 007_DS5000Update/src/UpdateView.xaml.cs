@@ -16,6 +16,7 @@ namespace DS5000Update
         public UpdateView()
         {
             InitializeComponent();
+            Closing += (sender, e) => (DataContext as UpdateViewModel)?.CloseUpdateWindowCommand.Execute();
         }
     }
 }

@@ -15,5 +15,10 @@ namespace DS5000Update
             // XAMLの内容を解析し、オブジェクトツリーを作ってルートオブジェクトを返す
             InitializeComponent();
         }
+
+        private void HardwareDataGrid_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        {
+            (DataContext as MultiFrameMainViewModel)?.DatagridSelectedChangedCommand.Execute();
+        }
     }
 }
