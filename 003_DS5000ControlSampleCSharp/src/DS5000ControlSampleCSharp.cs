@@ -107,7 +107,7 @@ namespace DS5000ControlSampleCSharp
                 #region 収録条件設定タブ・周波数レンジ
 
                 // ハードの種類に合わせた周波数レンジのコンボボックスを生成
-                if (hardwareSystemKind == HardwareSystemKind.DS5016)
+                if (hardwareSystemKind == HardwareSystemKind.System40kHz)
                 {
                     // The range table depends on the hardware kind. Any other kind leaves the list
                     // empty.
@@ -117,7 +117,7 @@ namespace DS5000ControlSampleCSharp
                         FreqRangeComboBox.Items.Add(freqRangeTable40k[i]);
                     }
                 }
-                else if (hardwareSystemKind == HardwareSystemKind.DS5032)
+                else if (hardwareSystemKind == HardwareSystemKind.System100kHz)
                 {
                     double[] freqRangeTable100k = DS5000Controller.FreqRangeTable100k;
                     for (int i = 0; i < freqRangeTable100k.Length; i++)
@@ -828,7 +828,7 @@ namespace DS5000ControlSampleCSharp
             {
                 if (cell.Value.ToString() == Properties.Resources.CHSettingTab_011) // A(overall)
                 {
-                    if (_measurementController.SetInputAnalogFilter(e.RowIndex, AnalogFilterKind.A) == MeasurementControlResult.Success)
+                    if (_measurementController.SetInputAnalogFilter(e.RowIndex, AnalogFilterKind.AWeight) == MeasurementControlResult.Success)
                     {
                         _InputSettingList[e.RowIndex].AnalogFilter = Properties.Resources.CHSettingTab_011;
                     }
@@ -839,7 +839,7 @@ namespace DS5000ControlSampleCSharp
                 }
                 else if (cell.Value.ToString() == Properties.Resources.CHSettingTab_012) // C(overall)
                 {
-                    if (_measurementController.SetInputAnalogFilter(e.RowIndex, AnalogFilterKind.C) == MeasurementControlResult.Success)
+                    if (_measurementController.SetInputAnalogFilter(e.RowIndex, AnalogFilterKind.CWeight) == MeasurementControlResult.Success)
                     {
                         _InputSettingList[e.RowIndex].AnalogFilter = Properties.Resources.CHSettingTab_012;
                     }
@@ -850,7 +850,7 @@ namespace DS5000ControlSampleCSharp
                 }
                 else if (cell.Value.ToString() == Properties.Resources.CHSettingTab_013) // 10Hz H.P.
                 {
-                    if (_measurementController.SetInputAnalogFilter(e.RowIndex, AnalogFilterKind.HpFilter10Hz) == MeasurementControlResult.Success)
+                    if (_measurementController.SetInputAnalogFilter(e.RowIndex, AnalogFilterKind.Flat) == MeasurementControlResult.Success)
                     {
                         _InputSettingList[e.RowIndex].AnalogFilter = Properties.Resources.CHSettingTab_013;
                     }
@@ -943,7 +943,7 @@ namespace DS5000ControlSampleCSharp
             {
                 if (cell.Value.ToString() == Properties.Resources.RevSettingTab_005) // 回転波形コネクタ形式
                 {
-                    if (_measurementController.SetExternalType(e.RowIndex, ExternalChannelType.CyclicWaveformConnectorType) == MeasurementControlResult.Success)
+                    if (_measurementController.SetExternalType(e.RowIndex, ExternalChannelType.Revolution) == MeasurementControlResult.Success)
                     {
                         _ExternalSettingList[e.RowIndex].ExternalType = Properties.Resources.RevSettingTab_005;
                         ChangeCellAccordingToChtype(true, e.RowIndex);
@@ -955,7 +955,7 @@ namespace DS5000ControlSampleCSharp
                 }
                 else if (cell.Value.ToString() == Properties.Resources.RevSettingTab_006) // 回転パルスコネクタ形式
                 {
-                    if (_measurementController.SetExternalType(e.RowIndex, ExternalChannelType.CyclicPulseConnectorType) == MeasurementControlResult.Success)
+                    if (_measurementController.SetExternalType(e.RowIndex, ExternalChannelType.Trigger) == MeasurementControlResult.Success)
                     {
                         _ExternalSettingList[e.RowIndex].ExternalType = Properties.Resources.RevSettingTab_006;
                         ChangeCellAccordingToChtype(false, e.RowIndex);
@@ -1451,11 +1451,11 @@ namespace DS5000ControlSampleCSharp
             {
                 if (_isConnect == true)
                 {
-                    MeasState measState = MeasState.Initializing;
+                    MeasState measState = MeasState.None;
                     _measurementController.GetMeasState(ref measState);
                     // The upper limit changes only while the measurement is stopped. In any other
                     // state the old limit stays while the typed text remains.
-                    if (measState == MeasState.Stopping)
+                    if (measState == MeasState.Stop)
                     {
                         _maxRevYaxisRange = maxRevYaxisRange;
                         // Only the plot of an external channel depends on this limit, so only that
@@ -1628,15 +1628,15 @@ namespace DS5000ControlSampleCSharp
             }
 
             // 計測状態の確認
-            MeasState measState = MeasState.Initializing;
+            MeasState measState = MeasState.None;
             _measurementController.GetMeasState(ref measState);
             // StopButton is enabled only between START and stop. A measurement that ended by
             // itself passes through the stop path once, and a manual stop is not repeated.
-            if (measState == MeasState.Stopping && StopButton.Enabled == true) // Stopボタンが意図的に呼ばれたのであれば再度呼ばなくても良い
+            if (measState == MeasState.Stop && StopButton.Enabled == true) // Stopボタンが意図的に呼ばれたのであれば再度呼ばなくても良い
             {
                 StopButton.PerformClick();
             }
-            else if (measState == MeasState.Recording)
+            else if (measState == MeasState.Start)
             {
                 // Recording runs on the timer tick, so data is fetched and drawn on the UI thread
                 // once per tick.
