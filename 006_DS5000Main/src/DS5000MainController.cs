@@ -687,7 +687,7 @@ namespace DS5000Main
             return ret;
         }
 
-        public void OpenExplorer()
+        public static void OpenExplorer()
         {
             System.Diagnostics.Process process = new System.Diagnostics.Process();
             process.StartInfo.FileName = "explorer.exe";
@@ -697,12 +697,12 @@ namespace DS5000Main
             process.Start();
         }
 
-        public void OpenControlPanel()
+        public static void OpenControlPanel()
         {
             System.Diagnostics.Process.Start("control");
         }
 
-        public void OpenCommandPrompt()
+        public static void OpenCommandPrompt()
         {
             System.Diagnostics.Process process = new System.Diagnostics.Process();
             process.StartInfo.FileName = "cmd.exe";
@@ -711,7 +711,7 @@ namespace DS5000Main
             process.Start();
         }
 
-        public void OpenTaskManager()
+        public static void OpenTaskManager()
         {
             System.Diagnostics.Process process = new System.Diagnostics.Process();
             process.StartInfo.FileName = "taskmgr.exe";
@@ -746,7 +746,7 @@ namespace DS5000Main
         }
 
         //システム情報の取得
-        public string GetSystemInfo()
+        public static string GetSystemInfo()
         {
             string target = string.Empty;
 
@@ -773,7 +773,7 @@ namespace DS5000Main
         /// <summary>
         /// ディスク管理を開く
         /// </summary>
-        public void OpenDiskManagement()
+        public static void OpenDiskManagement()
         {
             System.Diagnostics.Process process = new System.Diagnostics.Process();
             process.StartInfo.FileName = "diskmgmt.msc";

@@ -9,7 +9,7 @@ namespace DS5000Main
         /// </summary>
         /// <param name="message">表示メッセージ</param>
         /// <param name="messageDialogType">YesNoダイアログかどうか</param>
-        public static bool OpenMessageDialog(string message, CommonDefine.MessageDialogType messageDialogType)
+        public static bool OpenMessageDialog(string message, CommonDefine.MessageDialogType messageDialogType = CommonDefine.MessageDialogType.YesNo)
         {
             var view = new MessageDialogView(message)
             {

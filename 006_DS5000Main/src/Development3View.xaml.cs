@@ -51,26 +51,26 @@ namespace DS5000Main
 
         private void ExplorerButton_Click(object sender, RoutedEventArgs e)
         {
-            _controller.OpenExplorer();
+            DS5000MainController.OpenExplorer();
         }
 
         private void ControlPanelButton_Click(object sender, RoutedEventArgs e)
         {
-            _controller.OpenControlPanel();
+            DS5000MainController.OpenControlPanel();
         }
 
         private void CmdPrptButton_Click(object sender, RoutedEventArgs e)
         {
-            _controller.OpenCommandPrompt();
+            DS5000MainController.OpenCommandPrompt();
         }
 
         private void TaskManagerButton_Click(object sender, RoutedEventArgs e)
         {
-            _controller.OpenTaskManager();
+            DS5000MainController.OpenTaskManager();
         }
         private void ShowSysInfoButton_Click(object sender, RoutedEventArgs e)
         {
-            DS5000Methods.OpenMessageDialog(_controller.GetSystemInfo(),
+            DS5000Methods.OpenMessageDialog(DS5000MainController.GetSystemInfo(),
                 CommonDefine.MessageDialogType.OK);
         }
 

@@ -430,7 +430,7 @@ namespace DS5000Main
             // held modifiers.
             if(e.Key == Key.Back && (control & ModifierKeys.Shift) != 0)
             {
-                _controller.OpenDiskManagement();
+                DS5000MainController.OpenDiskManagement();
             }
         }
     }

@@ -12,5 +12,17 @@ namespace Zensatro.Shared.BelraLor
         {
             DefaultStyleKeyProperty.OverrideMetadata(typeof(JalnovoSelectBox), new FrameworkPropertyMetadata(typeof(JalnovoSelectBox)));
         }
+
+        public static readonly DependencyProperty IsActiveProperty = DependencyProperty.Register(
+            "IsActive", typeof(bool), typeof(JalnovoSelectBox), new PropertyMetadata(false));
+
+        /// <summary>
+        /// Marks the box whose value is being chosen (the theme style highlights it).
+        /// </summary>
+        public bool IsActive
+        {
+            get { return (bool)GetValue(IsActiveProperty); }
+            set { SetValue(IsActiveProperty, value); }
+        }
     }
 }
