@@ -133,9 +133,8 @@ namespace DS5000Configuration
             // SelectedValue is unboxed to int.
             var dt = new DateTime((int)YearComboBox.SelectedValue,
                 (int)MonthComboBox.SelectedValue, (int)DayComboBox.SelectedValue, (int)HourComboBox.SelectedValue, (int)MinuteComboBox.SelectedValue, 0);
-            // The date is passed as text formatted by DateTime.ToString, so it follows the current
-            // culture's format.
-            CommonDefine.ExecuteAdministratorProcess("DateTimeSetting " + dt.ToString());
+            // The date and the time go to ProcessExecutor as two arguments in a culture-free format.
+            CommonDefine.ExecuteAdministratorProcess(DS5000ConfigurationController.GetDateTimeSettingArgument(dt));
             this.Close();
         }
 
