@@ -35,8 +35,8 @@ namespace DS5000Configuration
                 return;
             }
 
-            var app = "C:\\Program Files\\Zensatro DS-5000\\DS5000Base\\DS5000Updater.exe";
-            var arg = "/DSANY /55024E84-B32A-4704-9D5A-E197139918A4 ";
+            var app = "C:\\Program Files\\Vendor DS-5000\\DS5000Base\\DS5000Updater.exe";
+            var arg = "/DSANY /UPDATER-KEY-PLACEHOLDER ";
 
             System.Diagnostics.Process proc = new System.Diagnostics.Process();
             try
