@@ -85,7 +85,7 @@ namespace ControlModule
                 try
                 {
                     _client.Connect(serverIP, CurrentPortNumber);
-                    string command = "BrarolixSetString";
+                    string command = "BraroLixSetString";
                     returnVal = 105;
                     // The first command after the TCP connect registers the caller with its app
                     // type and name. A non-zero reply tears the socket down.
@@ -405,7 +405,7 @@ namespace ControlModule
 
                     // Throughput commands return binary buffers, so their replies are decoded by a
                     // separate parser. Any new throughput command name has to be added here too.
-                    if (commandName == "BrarolixGetThroughputData" || commandName == "BrarolixGetThroughputDataDS3000" || commandName== "SoltaToGetThroughputDataDirectDsp" || commandName=="BrarolixExecuteBurstDataCheckLAN")
+                    if (commandName == "BraroLixGetThroughputData" || commandName == "BraroLixGetThroughputDataDS3000" || commandName== "SoltaToGetThroughputDataDirectDsp" || commandName=="BraroLixExecuteBurstDataCheckLAN")
                     {
                         retPutBinary = _networkCommand.PutBinaryForThroughputData(datBytes);
                     }
@@ -1107,7 +1107,7 @@ namespace ControlModule
 
             string commandLine = ConvertCommandBufferToString(cmdBuf);
 
-            int returnCode = ExecuteCommand("BrarolixSet", commandLine);
+            int returnCode = ExecuteCommand("BraroLixSet", commandLine);
             if (returnCode == 0)
             {
                 returnCode = Int32.Parse(_networkCommand.ReturnItemList[0].ReturnValue);
@@ -1150,7 +1150,7 @@ namespace ControlModule
 
             string commandLine = ConvertCommandBufferToString(cmdBuf);
 
-            int returnCode = ExecuteCommand("BrarolixSetString", commandLine, newVal);
+            int returnCode = ExecuteCommand("BraroLixSetString", commandLine, newVal);
             if (returnCode == 0)
             {
                 returnCode = Int32.Parse(_networkCommand.ReturnItemList[0].ReturnValue);
@@ -1188,7 +1188,7 @@ namespace ControlModule
 
             string commandLine = ConvertCommandBufferToString(cmdBuf);
 
-            int returnCode = ExecuteCommand("BrarolixReadInt32", commandLine, datBuf.Length.ToString());
+            int returnCode = ExecuteCommand("BraroLixReadInt32", commandLine, datBuf.Length.ToString());
 
             if (returnCode == 0)
             {
@@ -1233,7 +1233,7 @@ namespace ControlModule
 
             string commandLine = ConvertCommandBufferToString(cmdBuf);
 
-            int returnCode = ExecuteCommand("BrarolixReadUInt64", commandLine, datBuf.Length.ToString());
+            int returnCode = ExecuteCommand("BraroLixReadUInt64", commandLine, datBuf.Length.ToString());
 
             if (returnCode == 0)
             {
@@ -1276,7 +1276,7 @@ namespace ControlModule
 
             string commandLine = ConvertCommandBufferToString(cmdBuf);
 
-            int returnCode = ExecuteCommand("BrarolixReadFloat", commandLine, datBuf.Length.ToString());
+            int returnCode = ExecuteCommand("BraroLixReadFloat", commandLine, datBuf.Length.ToString());
 
             if (returnCode == 0)
             {
@@ -1321,7 +1321,7 @@ namespace ControlModule
 
             string commandLine = ConvertCommandBufferToString(cmdBuf);
 
-            int returnCode = ExecuteCommand("BrarolixReadString", commandLine);
+            int returnCode = ExecuteCommand("BraroLixReadString", commandLine);
 
             if (returnCode == 0)
             {
@@ -1373,7 +1373,7 @@ namespace ControlModule
 
             // The current read address is sent with each request, so the device resumes where the
             // previous read stopped.
-            int returnCode = ExecuteCommand("BrarolixGetThroughputDataDS3000",
+            int returnCode = ExecuteCommand("BraroLixGetThroughputDataDS3000",
                             param1.ToString(),
                             param2.ToString(),
                             _currentThroughputAddress.ToString());
@@ -1481,7 +1481,7 @@ namespace ControlModule
             retParam6 = 0;
             retParam7 = 0;
 
-            int returnCode = ExecuteCommand("BrarolixGetThroughputData",
+            int returnCode = ExecuteCommand("BraroLixGetThroughputData",
                             param1.ToString(),
                             param2.ToString(),
                             _currentThroughputAddress.ToString());
