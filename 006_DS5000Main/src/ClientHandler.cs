@@ -14,6 +14,7 @@ namespace DS5000Main
     public class ClientHandler
     {
         private byte[] _buffer;
+        private MemoryStream _recvStream = new MemoryStream();
         private Socket _socket;
         private NetworkStream _networkStream;
         private AsyncCallback _callbackRead;
@@ -71,7 +72,13 @@ namespace DS5000Main
 
             // The IOControl call fails if the buffer is not exactly the 12-byte layout filled in
             // above.
-            _socket.IOControl(IOControlCode.KeepAliveValues, keepAliveValues, null);
+            if (OperatingSystem.IsWindows())
+                _socket.IOControl(IOControlCode.KeepAliveValues, keepAliveValues, null);
+            else    // Windows-only control code: elsewhere the same timing as TCP options, in whole seconds
+            {
+                _socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.TcpKeepAliveTime, KEEPALIVE_WAITTIME / 1000);
+                _socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.TcpKeepAliveInterval, 1);
+            }
             // The read buffer matches the socket receive buffer, so one read never returns more
             // than this. A command larger than this arrives over several reads.
             _buffer = new byte[_socket.ReceiveBufferSize];
@@ -127,10 +134,16 @@ namespace DS5000Main
 
                 if (readBytes > 0)                          //読取りデータあり
                 {
-                    // Only the bytes received in this read are parsed. Each read is treated as one
-                    // whole command.
-                    byte[] _recvBuffer = new byte[readBytes];
-                    Array.Copy(_buffer, _recvBuffer, readBytes);  //読取りデータのみ取得
+                    // A command larger than one read arrives in pieces: they are joined until the
+                    // length in its first 8 bytes is complete.
+                    _recvStream.Write(_buffer, 0, readBytes);
+                    if (_recvStream.Length < 8 || _recvStream.Length < BitConverter.ToInt64(_recvStream.GetBuffer(), 0) + 8)
+                    {
+                        _networkStream.BeginRead(_buffer, 0, _buffer.Length, _callbackRead, null);
+                        return;
+                    }
+                    byte[] _recvBuffer = _recvStream.ToArray();
+                    _recvStream.SetLength(0);
 
                     NC.NetworkCommand _revCommand = new NC.NetworkCommand();
                     int ret = _revCommand.PutBinary(_recvBuffer);

@@ -283,9 +283,8 @@ namespace DS5000Main
                     try
                     {
                         uint address = uint.Parse(networkCommand.ArgumentItemList[0].Argument);
-                        int size = 1;
-                        byte[] data = new byte[size];
-                        data[0] = byte.Parse(networkCommand.ArgumentItemList[1].Argument);
+                        byte[] data = Array.ConvertAll(networkCommand.ArgumentItemList[1].Argument.Split(','), byte.Parse);     // the PC sends the bytes as a comma list
+                        int size = data.Length;
 
                         iret = _ds5000Access.SoltaToOutpByte(address, data, size);
 
@@ -550,6 +549,7 @@ namespace DS5000Main
 
                         // 返り値
                         AddReturnItem(networkCommand, iret);
+                        AddReturnItem(networkCommand, mSampleCountInterval[0]);
                     }
                     catch (Exception e)
                     {
