@@ -423,7 +423,7 @@ int BraroLixReadString(void *handle, const int32_t *command, int command_length,
     Item *it;
     switch (command[0]) {
     case GetFpgaVersion: value = "1.00"; break;
-    case GetDspVersion: value = "1.00.00"; break;
+    case GetDspVersion: value = "1.00.2109"; break;
     case GetUnitVersion: value = "1.00"; break;
     case GetUnitModelName:
         value = argument < 0 || argument >= u->unit_count ? "" : unit_names[argument == 0 ? 0 : 1];
@@ -444,12 +444,13 @@ static int samples_ready(const Unit *u)
     return u->throughput || u->state != Stop ? THROUGHPUT_BLOCK : 0;
 }
 
-/* count samples of channels channels from position into data; per-channel scale and position. */
+/* count samples of channels channels from position into data, channel after channel (the PC reads
+   count samples of the first channel, then of the next); per-channel scale and position. */
 static void generate(Unit *u, uint64_t position, int channels, int count, int32_t *data, float *scale, uint64_t *first)
 {
     for (int n = 0; n < count; n++)
         for (int c = 0; c < channels; c++)
-            data[n * channels + c] = (int32_t)(SAMPLE_AMPLITUDE * sin(2 * M_PI * (c + 1) * (double)((position + n) % 256) / 256));
+            data[c * count + n] = (int32_t)(SAMPLE_AMPLITUDE * sin(2 * M_PI * (c + 1) * (double)((position + n) % 256) / 256));
     for (int c = 0; c < channels; c++) {
         if (scale) scale[c] = VOLT_PER_COUNT;
         if (first) first[c] = position;
