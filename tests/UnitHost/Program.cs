@@ -5,7 +5,9 @@ namespace DS5000.Tests
 {
     /// <summary>
     /// Starts what the unit's DS5000MainController starts for the PC link: the model, the command
-    /// path and the two servers. Prints "ready" once listening; a line on stdin (or its end) stops it.
+    /// path (with the controller, which answers the update result from UpdateResult.ini in the
+    /// working directory) and the two servers. Prints "ready" once listening; a line on stdin (or
+    /// its end) stops it.
     /// </summary>
     internal static class Program
     {
@@ -13,6 +15,7 @@ namespace DS5000.Tests
         {
             MainModel model = new MainModel();
             CommandManager.GetInstance().SetMainModel(model);
+            CommandManager.GetInstance().SetController(new DS5000MainController(model, null));    // update result (109)
             TCPServerAsync tcpServer = new TCPServerAsync(model);
             CheckIPAddressServer checkIPAddressServer = new CheckIPAddressServer(model);
             Console.WriteLine("ready");
