@@ -17,9 +17,12 @@
  *    (10001) drive the recording state (500), elapsed time (503), file path (504) and levels
  *    (505/506); markers (612) are counted (508).
  *  - throughput: while throughput is started (102) or the unit monitors/records, each call returns
- *    up to THROUGHPUT_BLOCK samples per channel from the requested address, a sine per channel
- *    (channel c makes c + 1 cycles per 256 samples), and advances the address (9904). The caller's
- *    data buffer must hold channels x THROUGHPUT_BLOCK values; the other outputs are per channel.
+ *    up to THROUGHPUT_BLOCK samples per channel, but no more than the requested count, from the
+ *    requested address, a sine per channel (channel c makes c + 1 cycles per 256 samples), and
+ *    advances the address (9904). The request (the first number the PC sends, datLen; 006 sizes the
+ *    other outputs by it) also bounds the channels: the mounted ones, at most that many. The
+ *    caller's data buffer must hold those channels x the requested count; the other outputs are
+ *    per channel.
  *
  * Settings (environment variables, read at Create):
  *    DS5000ACCESS_UNIT_COUNT        units in the frame (default 2)
@@ -463,12 +466,17 @@ static int channels_of(const Unit *u, int requested)
     return requested < 0 ? 0 : requested < u->input_channels ? requested : u->input_channels;
 }
 
+static int count_of(const Unit *u, int requested)
+{
+    return requested < samples_ready(u) ? requested : samples_ready(u);
+}
+
 int BraroLixGetThroughputDataDS3000(void *handle, int32_t *data, float *scale, uint32_t *trigger_position,
-                                    int32_t *return_channels, int32_t *return_count, int32_t channels, uint64_t position)
+                                    int32_t *return_channels, int32_t *return_count, int32_t length, uint64_t position)
 {
     Unit *u = handle;
     if (!u || !data || !scale || !trigger_position || !return_channels || !return_count) return InvalidPointer;
-    int ch = channels_of(u, channels), count = ch ? samples_ready(u) : 0;
+    int ch = channels_of(u, length), count = ch ? count_of(u, length) : 0;
     generate(u, position, ch, count, data, scale, NULL);
     for (int c = 0; c < ch; c++) trigger_position[c] = (uint32_t)position;
     *return_channels = ch;
@@ -476,12 +484,12 @@ int BraroLixGetThroughputDataDS3000(void *handle, int32_t *data, float *scale, u
     return Success;
 }
 
-static int throughput(Unit *u, uint64_t position, int32_t channels, int32_t *data, float *volt, float *threshold,
+static int throughput(Unit *u, uint64_t position, int32_t length, int32_t *data, float *volt, float *threshold,
                       uint64_t *time, uint64_t *duration, uint32_t *serial, int32_t *return_channels, int32_t *return_count)
 {
     if (!data || !volt || !threshold || !time || !duration || !serial || !return_channels || !return_count)
         return InvalidPointer;
-    int ch = channels_of(u, channels), count = ch ? samples_ready(u) : 0;
+    int ch = channels_of(u, length), count = ch ? count_of(u, length) : 0;
     generate(u, position, ch, count, data, volt, time);
     for (int c = 0; c < ch; c++) {
         threshold[c] = 0;
@@ -495,19 +503,20 @@ static int throughput(Unit *u, uint64_t position, int32_t channels, int32_t *dat
 
 int BraroLixGetThroughputData(void *handle, int32_t *data, float *volt, float *threshold, uint64_t *time,
                               uint64_t *duration, uint32_t *serial, int32_t *return_channels, int32_t *return_count,
-                              int32_t channels, uint64_t position)
+                              int32_t length, uint64_t position)
 {
     if (!handle) return InvalidPointer;
-    return throughput(handle, position, channels, data, volt, threshold, time, duration, serial, return_channels, return_count);
+    return throughput(handle, position, length, data, volt, threshold, time, duration, serial, return_channels, return_count);
 }
 
-/* Reads on from where the previous direct read stopped, all mounted input channels. */
+/* Reads on from where the previous direct read stopped, a whole block of all mounted input
+   channels (006 gives room for 48 channels x 4096 samples). */
 int SoltaToGetThroughputDataDirectDsp(void *handle, int32_t *data, float *volt, float *threshold, uint64_t *time,
                                       uint64_t *duration, uint32_t *serial, int32_t *return_channels, int32_t *return_count)
 {
     Unit *u = handle;
     if (!u) return InvalidPointer;
-    int ret = throughput(u, u->direct_address, u->input_channels, data, volt, threshold, time, duration, serial,
+    int ret = throughput(u, u->direct_address, THROUGHPUT_BLOCK, data, volt, threshold, time, duration, serial,
                          return_channels, return_count);
     u->direct_address = u->address;
     return ret;

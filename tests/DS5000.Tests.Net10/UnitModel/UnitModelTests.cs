@@ -131,7 +131,7 @@ namespace DS5000.Tests
         {
             NewModel();
             var command = new NetworkCommand { Command = "BraroLixGetThroughputData" };
-            foreach (string argument in new[] { "2", "256", "0" })
+            foreach (string argument in new[] { "256", "8", "0" })     // as the PC sends: samples, channels, address
             {
                 command.ArgumentItemList.Add(new ArgumentItem { Argument = argument });
             }
@@ -144,7 +144,7 @@ namespace DS5000.Tests
             int count = int.Parse(command.ReturnItemList[1].ReturnValue);
             Assert.True(count > 0);
             byte[] samples = command.BufferItemList[0].Buffer;
-            Assert.Equal(count * 2 * sizeof(int), samples.Length);
+            Assert.Equal(count * 8 * sizeof(int), samples.Length);
             Assert.NotEqual(BitConverter.ToInt32(samples, 64 * 8), BitConverter.ToInt32(samples, 64 * 8 + 4));
         }
     }
