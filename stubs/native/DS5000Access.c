@@ -12,10 +12,10 @@
  *    (52: 25 degC), no power interlock (0x6c) and the frame link (0xc4: connected).
  *  - BraroLix commands (RenveLin.CommonDefine50.BrarolixCommand numbers): values set under
  *    (command, first argument) are read back under the same key (DS name 300 -> 301, fan 312 ->
- *    311); the identity reads (unit count, channel counts, versions, unit names, maximum frequency
- *    range, battery unit) come from the settings below; monitor (10000), record (401) and stop
- *    (10001) drive the recording state (500), elapsed time (503), file path (504) and levels
- *    (505/506); markers (612) are counted (508).
+ *    311); the identity reads (unit count, channel counts, battery unit) come from the settings
+ *    below, versions, unit names and the maximum frequency range are fixed; monitor (10000), record
+ *    (401) and stop (10001) drive the recording state (500), elapsed time (503), file path (504) and
+ *    levels (505/506); a recording never stops by itself (501: Normal); markers (612) are counted (508).
  *  - throughput: while throughput is started (102) or the unit monitors/records, each call returns
  *    up to THROUGHPUT_BLOCK samples per channel, but no more than the requested count, from the
  *    requested address, a sine per channel (channel c makes c + 1 cycles per 256 samples), and
@@ -80,7 +80,7 @@ typedef struct {            /* a BraroLix (command, argument) and what was set u
 
 typedef struct {
     int unit_count, input_channels, external_channels, battery_unit;
-    int locked, connected, throughput, state, stop_state, marker_count, file_number;
+    int throughput, state, marker_count, file_number;
     struct timespec record_start;
     uint64_t address, direct_address;
     char file_path[STRING_LENGTH];
@@ -123,18 +123,15 @@ void Close(void *handle)
     free(handle);
 }
 
+/* No other program shares the simulated unit: locking only checks the handle. */
 int SoltaToLock(void *handle)
 {
-    if (!handle) return InvalidPointer;
-    ((Unit *)handle)->locked = 1;
-    return Success;
+    return handle ? Success : InvalidPointer;
 }
 
 int SoltaToUnLock(void *handle)
 {
-    if (!handle) return InvalidPointer;
-    ((Unit *)handle)->locked = 0;
-    return Success;
+    return handle ? Success : InvalidPointer;
 }
 
 /* ---- SoltaTo store ---- */
@@ -302,26 +299,20 @@ static double elapsed_seconds(const Unit *u)
     return (now.tv_sec - u->record_start.tv_sec) + (now.tv_nsec - u->record_start.tv_nsec) / 1e9;
 }
 
-static void stop_acquisition(Unit *u)
-{
-    u->state = Stop;
-    u->stop_state = 0;   /* Normal */
-}
-
 int BraroLixSet(void *handle, const int32_t *command, int command_length)
 {
     Unit *u = handle;
     if (!u || !command || command_length < 1) return InvalidPointer;
     switch (command[0]) {
-    case ConnectHardware: u->connected = 1; return Success;
-    case DisconnectHardware: u->connected = 0; u->throughput = 0; stop_acquisition(u); return Success;
+    case ConnectHardware: return Success;
+    case DisconnectHardware: u->throughput = 0; u->state = Stop; return Success;
     case StartThroughput: u->throughput = 1; return Success;
     case StopThroughput: u->throughput = 0; return Success;
-    case Reboot: u->throughput = 0; stop_acquisition(u); return Success;
+    case Reboot: u->throughput = 0; u->state = Stop; return Success;
     case StartMonitor:
         if (u->state == Stop) u->state = Monitor;
         return Success;
-    case StopMonitor: stop_acquisition(u); return Success;
+    case StopMonitor: u->state = Stop; return Success;
     case StartRecording: {
         Item *drive = find_item(u, SetSaveDriveName, 0, 0);
         u->state = Record;
@@ -382,7 +373,7 @@ static double read_number(Unit *u, const int32_t *command, int command_length, i
     case GetUnitCount: return u->unit_count;
     case GetBatteryUnitStatus: return u->battery_unit;
     case GetRecordingState: return u->state;
-    case GetRecordingStopState: return u->stop_state;
+    case GetRecordingStopState: return 0;
     case GetRecordableTime: return RECORDABLE_SECONDS - (uint64_t)elapsed_seconds(u);
     case GetRecordingElapsedTime: return (uint64_t)elapsed_seconds(u);
     case GetInstInputValue:
