@@ -1,8 +1,9 @@
 // Stand-in for mcp2221_dll_m, the managed library of the MCP2221 USB-to-I2C bridges that carry the
 // unit's touch panel and battery (006 BatteryAccess). Only the members BatteryAccess calls.
 // A small simulated device set: bridge 0 answers the touch panel (I2C 0x48), bridge 1 the battery
-// (SMBus 0x14 system state, 0x16 battery registers). GPIO and interrupt settings and the touch
-// panel registers read back what was written. Error codes below are this stand-in's own.
+// (SMBus 0x14 system state, 0x16 battery registers). GPIO settings and the touch panel registers
+// read back what was written; speed and interrupt settings are taken and not kept (nothing reads
+// them). Error codes below are this stand-in's own.
 using System;
 using System.Collections.Generic;
 
@@ -25,11 +26,9 @@ namespace mcp2221_dll_m
         private class Bridge
         {
             public bool IsOpen;
-            public uint Speed;
             public byte TouchRegister;
             public readonly Dictionary<byte, byte[]> TouchRegisters = new Dictionary<byte, byte[]>();
             public readonly byte[][][] Gpio = new byte[2][][];     // [flash/runtime][dir/val/mode]
-            public readonly byte[] InterruptEdge = new byte[2];
         }
 
         // The battery's registers (SMBus commands): present and charging, 80 %, 25.0 degC, ...
@@ -89,19 +88,7 @@ namespace mcp2221_dll_m
         public static string M_Mcp2221_GetHardwareRevision(IntPtr handle) => Get(handle) == null ? string.Empty : "A.6";
         public static string M_Mcp2221_GetSerialNumberDescriptor(IntPtr handle) => M_Mcp2221_GetFactorySerialNumber(handle);
 
-        public static int M_Mcp2221_SetSpeed(IntPtr handle, uint speed)
-        {
-            lock (Lock)
-            {
-                Bridge bridge = Get(handle);
-                if (bridge == null)
-                {
-                    return ErrorInvalidHandle;
-                }
-                bridge.Speed = speed;
-                return M_E_NO_ERR;
-            }
-        }
+        public static int M_Mcp2221_SetSpeed(IntPtr handle, uint speed) => Get(handle) == null ? ErrorInvalidHandle : M_E_NO_ERR;
 
         public static int M_Mcp2221_I2cCancelCurrentTransfer(IntPtr handle) => Get(handle) == null ? ErrorInvalidHandle : M_E_NO_ERR;
 
@@ -210,19 +197,8 @@ namespace mcp2221_dll_m
             }
         }
 
-        public static int M_Mcp2221_SetInterruptEdgeSetting(IntPtr handle, byte whichToSet, byte interruptPinMode)
-        {
-            lock (Lock)
-            {
-                Bridge bridge = Get(handle);
-                if (bridge == null || whichToSet > M_RUNTIME_SETTINGS)
-                {
-                    return ErrorInvalidHandle;
-                }
-                bridge.InterruptEdge[whichToSet] = interruptPinMode;
-                return M_E_NO_ERR;
-            }
-        }
+        public static int M_Mcp2221_SetInterruptEdgeSetting(IntPtr handle, byte whichToSet, byte interruptPinMode) =>
+            Get(handle) == null || whichToSet > M_RUNTIME_SETTINGS ? ErrorInvalidHandle : M_E_NO_ERR;
 
         private static Bridge Get(IntPtr handle)
         {
