@@ -1130,7 +1130,7 @@ namespace Zensatro.DS5000Control
         {
             // Only a reading of 1 (operating) maps to Run; every other value reads as Stop.
             MeasurementControlResult retVal = MeasurementControlResult.Success;
-            MeasurementControlResult ret = SoltatoList[deviceNo].BraroLixReadInt32(CommonDefine50.BrarolixCommand.BRAROLIX_GetFanOperationState, out int dat);
+            MeasurementControlResult ret = SoltatoList[deviceNo].BraroLixReadInt32(CommonDefine50.BrarolixCommand.sysget_FANState, out int dat);
             fanStatus = dat == 1 ? FanStatusKind.Run : FanStatusKind.Stop;
             if (retVal > ret)
                 retVal = ret;
@@ -1152,7 +1152,7 @@ namespace Zensatro.DS5000Control
             BrarolixAccess soltato = SoltatoList[deviceNo];
             int[] dat = new int[2];
             MeasurementControlResult ret = soltato.BraroLixReadInt32(
-                CommonDefine50.BrarolixCommand.BRAROLIX_GetPowerSupplyAndBatteryStatus, dat);
+                CommonDefine50.BrarolixCommand.sysget_PowerBatteryState, dat);
             powerSupply = PowerSupply.AC;
             batteryStatus = BatteryStatus.NoBatteryUnit;
             if (dat.Length == 2)
@@ -1175,7 +1175,7 @@ namespace Zensatro.DS5000Control
         {
             MeasurementControlResult retVal = MeasurementControlResult.Success;
             MeasurementControlResult ret = SoltatoList[deviceNo].BraroLixReadInt32(
-                CommonDefine50.BrarolixCommand.BRAROLIX_GetBatteryPower, out power);
+                CommonDefine50.BrarolixCommand.sysget_BatteryPower, out power);
             if (retVal > ret)
                 retVal = ret;
             return retVal;
@@ -1191,7 +1191,7 @@ namespace Zensatro.DS5000Control
         {
             MeasurementControlResult retVal = MeasurementControlResult.Success;
             MeasurementControlResult ret = SoltatoList[deviceNo].BraroLixSetString(
-                CommonDefine50.BrarolixCommand.BRAROLIX_SetDSName, name);
+                CommonDefine50.BrarolixCommand.sysget_DSName, name);
             if (retVal > ret)
                 retVal = ret;
             return retVal;
