@@ -1,10 +1,10 @@
 /*
  * Stand-in for Zensatro.Library.DigitalFilter.dll, the native filter library
  * that Zensatro.DS5000Control.DigitalFilterWrapper imports.
- * Plain: a handle holds the settings it was given; filtering passes the input
- * through at the requested output length (the tacho separation output follows
- * its input), and the trigger-pulse filter marks each sample where the input
- * crosses the set level on the set slope. Only the entry points that
+ * Plain: filtering passes the input through at the requested output length
+ * (the tacho separation output follows its input), and the trigger-pulse filter
+ * marks each sample where the input crosses the set level on the set slope
+ * (level, slope and range are all a handle keeps). Only the entry points that
  * DataAcquirer reaches are exported.
  */
 #include <stdint.h>
@@ -14,11 +14,8 @@
 #define TRIG_SLOPE_PLUS 0   /* TrigSlope.Plus; TrigSlope.Minus is 1 */
 
 typedef struct {
-    double in_smp_freq;
-    int32_t dex_type;
     int32_t trig_slope;
     double trig_level;      /* percent of the amplitude range */
-    double trig_hyst;
     double amp_range;
     int has_previous;
     double previous;        /* last input of the previous block */
@@ -41,18 +38,18 @@ void Reset(void *handle)
 
 void SetTachoDsextin(void *handle, double inSmpFreq, int32_t dexType)
 {
-    digital_filter *f = handle;
-    f->in_smp_freq = inSmpFreq;
-    f->dex_type = dexType;
+    (void)handle;
+    (void)inSmpFreq;
+    (void)dexType;
 }
 
 void SetTriggerPulse(void *handle, double inSmpFreq, int32_t trigSlope, double trigLevel, double trigHyst, double ampRange)
 {
     digital_filter *f = handle;
-    f->in_smp_freq = inSmpFreq;
+    (void)inSmpFreq;
+    (void)trigHyst;
     f->trig_slope = trigSlope;
     f->trig_level = trigLevel;
-    f->trig_hyst = trigHyst;
     f->amp_range = ampRange;
 }
 
