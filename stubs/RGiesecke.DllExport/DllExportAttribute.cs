@@ -1,5 +1,6 @@
 // Stand-in for the RGiesecke.DllExport attribute assembly (no package is served).
-// Only the attribute: the rewrite that turns marked statics into native exports is a Windows build step.
+// Only the attribute: the rewrite that turns marked statics into native exports (and reads the calling
+// convention) is a Windows build step.
 using System;
 using System.Runtime.InteropServices;
 
@@ -10,9 +11,6 @@ namespace RGiesecke.DllExport
     {
         public DllExportAttribute(CallingConvention callingConvention)
         {
-            CallingConvention = callingConvention;
         }
-
-        public CallingConvention CallingConvention { get; set; }
     }
 }
