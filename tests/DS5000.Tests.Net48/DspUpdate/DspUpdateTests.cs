@@ -6,7 +6,7 @@ using Reasons = Ds50DspUpdate.DspUpdateUtility.CompletedReasons;
 
 namespace DS5000.Tests
 {
-    // Runs Ds50DspUpdate.exe as the README starts it (xvfb-run, MONO_IOMAP=all) from a folder of its
+    // Runs DspUpdate.exe as the README starts it (xvfb-run, MONO_IOMAP=all) from a folder of its
     // own, with the firmware the test makes in DS5000\ beside it. The Lanvarenx64 stand-in takes its
     // device from the environment and logs every port write and send to a file.
     public class DspUpdateTests : IDisposable
@@ -20,7 +20,7 @@ namespace DS5000.Tests
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             foreach (string name in Directory.GetFiles(bin, "System.*.dll"))
                 File.Copy(name, Path.Combine(dir, Path.GetFileName(name)));
-            File.Copy(Path.Combine(bin, "Ds50DspUpdate.exe"), Path.Combine(dir, "Ds50DspUpdate.exe"));
+            File.Copy(Path.Combine(bin, "DspUpdate.exe"), Path.Combine(dir, "DspUpdate.exe"));
             File.Copy(Path.Combine(bin, "Lanvarenx64"), Path.Combine(dir, "Lanvarenx64"));
             WriteFirmware("1.0.10");
         }
@@ -50,7 +50,7 @@ namespace DS5000.Tests
 
         int Run(string deviceVersion, string deviceCount = "1")
         {
-            var start = new ProcessStartInfo("xvfb-run", "-a -s \"-screen 0 640x480x24\" mono Ds50DspUpdate.exe")
+            var start = new ProcessStartInfo("xvfb-run", "-a -s \"-screen 0 640x480x24\" mono DspUpdate.exe")
             {
                 UseShellExecute = false,
                 WorkingDirectory = dir,
@@ -62,7 +62,7 @@ namespace DS5000.Tests
             File.WriteAllText(Log, "");
             using (Process process = Process.Start(start))
             {
-                Assert.True(process.WaitForExit(60000), "Ds50DspUpdate did not close");
+                Assert.True(process.WaitForExit(60000), "DspUpdate did not close");
                 return process.ExitCode;
             }
         }
