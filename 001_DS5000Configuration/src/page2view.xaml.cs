@@ -207,7 +207,7 @@ namespace DS5000Configuration
                 {
                     FileName = updateFileName,
                     CreateNoWindow = true,
-                    Arguments = arguments + srcFileName
+                    Arguments = arguments + "\"" + srcFileName + "\""
                 }
             };
             process.Start();
