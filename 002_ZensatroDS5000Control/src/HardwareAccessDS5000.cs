@@ -109,12 +109,12 @@ namespace Zensatro.DS5000Control
 
         protected virtual void Dispose(bool disposing)
         {
-            // The same teardown runs from Dispose and from the finalizer; _disposedValue makes any
+            // Teardown runs only from Dispose, not from the finalizer; _disposedValue makes any
             // later call do nothing.
-            if (!_disposedValue)
+            if (!_disposedValue && disposing)
             {
-                _brarolixAccessForGetInfo.Dispose();
                 Disconnect();
+                _brarolixAccessForGetInfo.Dispose();
                 
                 if(SoltatoList != null)
                 {
@@ -403,6 +403,8 @@ namespace Zensatro.DS5000Control
                     {
                         //逆さ差しか順番逆さ判定
                         IdentifyConnectionOrder(firstIndex, tailIndex, ref result, out frameNoList);
+                        if (result == MeasurementControlResult.Success && frameNoList.Take(DeviceCount).Contains(-1))
+                            result = MeasurementControlResult.InvalidMultipleFrameConnection;
                     }
 
                     if (result == MeasurementControlResult.Success)
@@ -424,7 +426,7 @@ namespace Zensatro.DS5000Control
                         // The new order is copied out first and the list refilled afterwards,
                         // because reordering in place would overwrite entries not yet read.
                         // frameNoList must hold each index 0..Count-1 exactly once here. Otherwise
-                        // the list gains duplicates, or an index of -1 throws.
+                        // the list gains duplicates; a slot left at -1 was refused above.
                         List<BrarolixAccess> onod50List = new List<BrarolixAccess>();
                         for (int i = 0; i < SoltatoList.Count; i++)
                         {
