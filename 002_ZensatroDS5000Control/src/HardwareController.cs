@@ -633,21 +633,21 @@ namespace Zensatro.DS5000Control
                 // Every value except the analog range is sent on each apply. The range is sent
                 // only when its flag is set or while connecting, and SetExternalCondition passes
                 // false.
-                HardwareAccess.SetExternalCouplingFlag(chIndex, (int)_hardwareSetting.ExternalSetting.Channels[chIndex].Coupling);
-                HardwareAccess.SetExternalSlopeFlag(chIndex, (int)_hardwareSetting.ExternalSetting.Channels[chIndex].Slope);
-                HardwareAccess.SetExternalLevelValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].DetectionLevel);
-                HardwareAccess.SetExternalPulsePerRevValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].PlusPerRevolution);
-                HardwareAccess.SetExternalHysteresisValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].Hysteresis);
-                HardwareAccess.SetExternalDivideOnOff(chIndex, (int)_hardwareSetting.ExternalSetting.Channels[chIndex].HardwareDivide);
-                HardwareAccess.SetExternalDivideValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].DividingCount);
+                result |= HardwareAccess.SetExternalCouplingFlag(chIndex, (int)_hardwareSetting.ExternalSetting.Channels[chIndex].Coupling);
+                result |= HardwareAccess.SetExternalSlopeFlag(chIndex, (int)_hardwareSetting.ExternalSetting.Channels[chIndex].Slope);
+                result |= HardwareAccess.SetExternalLevelValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].DetectionLevel);
+                result |= HardwareAccess.SetExternalPulsePerRevValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].PlusPerRevolution);
+                result |= HardwareAccess.SetExternalHysteresisValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].Hysteresis);
+                result |= HardwareAccess.SetExternalDivideOnOff(chIndex, (int)_hardwareSetting.ExternalSetting.Channels[chIndex].HardwareDivide);
+                result |= HardwareAccess.SetExternalDivideValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].DividingCount);
                 
                 // 変更された設定に従って反映を行う
                 if (_hardwareSetting.ExternalSetting.Channels[chIndex].IsRangeChanged|isConnectProcess)
                 {
-                    HardwareAccess.SetExternalAnalogRangeValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].AnalogRange);
+                    result |= HardwareAccess.SetExternalAnalogRangeValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].AnalogRange);
                 }
 
-                HardwareAccess.SetExternalCCLDValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].CCLD == OnOff.On ? 1 : 0);
+                result |= HardwareAccess.SetExternalCCLDValue(chIndex, _hardwareSetting.ExternalSetting.Channels[chIndex].CCLD == OnOff.On ? 1 : 0);
             }
 
             // 使用可能な外部入力チャンネル数
@@ -707,7 +707,7 @@ namespace Zensatro.DS5000Control
                     }
 
                     // 使用上限チャンネルを更新（各フレームに設定しているのでチャンネル数が0である所を見分けるため）
-                    HardwareAccess.SetFftMemoryRpmInfoFlag(frameIndex, exCount);
+                    result |= HardwareAccess.SetFftMemoryRpmInfoFlag(frameIndex, exCount);
 
                     // 推奨チャンネル数として設定した値を加味する
                     availableExChCount -= exCount * 2;
@@ -715,7 +715,7 @@ namespace Zensatro.DS5000Control
             }
 
             // 外部入力監視用の設定値を設定する
-            HardwareAccess.SetExternalMonitorDivideRateValue(_hardwareSetting.ExternalSetting.MonitorScaleFactor);
+            result |= HardwareAccess.SetExternalMonitorDivideRateValue(_hardwareSetting.ExternalSetting.MonitorScaleFactor);
             
             return result;
         }
