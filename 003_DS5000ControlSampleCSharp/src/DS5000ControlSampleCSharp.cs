@@ -192,6 +192,7 @@ namespace DS5000ControlSampleCSharp
 
             _inputCHCount = 0;
             _externalCHCount = 0;
+            _recordingCounter = 0;
             _time = 4;
             _freqRange = 20000;
             _InputSettingList = new System.Collections.Generic.List<InputSettingCondition>();
@@ -1460,7 +1461,7 @@ namespace DS5000ControlSampleCSharp
                         _maxRevYaxisRange = maxRevYaxisRange;
                         // Only the plot of an external channel depends on this limit, so only that
                         // plot is redrawn.
-                        if (_selectedChKind != "CH" && _revBuf[_selectedChIndex].Length != 0)
+                        if (_selectedChKind != "CH" && _selectedChIndex < _revBuf.Length && _revBuf[_selectedChIndex] != null && _revBuf[_selectedChIndex].Length != 0)
                         {
                             ClearGraph(); // 一度きれいにし
                             double totalDataPoint = CalcTotalNumberOfDataPoints();
