@@ -22,6 +22,11 @@ namespace DS5000Main
       if (!_disposedValue)
       {
         _disposedValue = true;
+        if (disposing)
+        {
+          _receiveClient?.Close();
+          _receiveClient = null;
+        }
       }
     }
     ~CheckIPAddressServer()
@@ -70,12 +75,22 @@ namespace DS5000Main
       if (result)
       {
         _mainModel.UdpClientError = false;
-        var receive = await _receiveClient.ReceiveAsync();
-        // Closed before replying because SendMessage binds a new socket to the same ConnectPort,
-        // which would fail while this one still holds the port.
-        _receiveClient.Close();
-        _receiveClient = null;
-        OnReceive(receive);
+        try
+        {
+          var receive = await _receiveClient.ReceiveAsync();
+          // Closed before replying because SendMessage binds a new socket to the same ConnectPort,
+          // which would fail while this one still holds the port.
+          _receiveClient.Close();
+          _receiveClient = null;
+          OnReceive(receive);
+        }
+        catch
+        {
+          _receiveClient?.Close();
+          _receiveClient = null;
+          if (!_disposedValue)
+            ListenMessage();
+        }
       }
       else
       {
