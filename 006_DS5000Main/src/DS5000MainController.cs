@@ -83,7 +83,7 @@ namespace DS5000Main
 
             if (File.Exists(targetPath))
             {
-                if (int.TryParse(File.ReadLines(targetPath).First(), out int port))
+                if (int.TryParse(File.ReadLines(targetPath).FirstOrDefault(), out int port))
                     _mainModel.ConnectPort = port;
             }
 
