@@ -640,26 +640,41 @@ namespace DS5000Main
 			//Recording State
 			CommandManager.GetInstance().ExecuteCommand(
 				 "BraroLixReadInt32", new string[] { 500.ToString(), "1" }, out res );
-			model.RecordingState = (CommonDefine50.RecordingState)( int.Parse( res[0] ) );
+			if( res != null )
+			{
+				model.RecordingState = (CommonDefine50.RecordingState)( int.Parse( res[0] ) );
+			}
 
 			//RecordingStopState
 			CommandManager.GetInstance().ExecuteCommand(
 				 "BraroLixReadInt32", new string[] { 501.ToString(), "1" }, out res );
-			model.RecordingStopState = (CommonDefine50.RecordingStopState)( int.Parse( res[0] ) );
+			if( res != null )
+			{
+				model.RecordingStopState = (CommonDefine50.RecordingStopState)( int.Parse( res[0] ) );
+			}
 
 			CommandManager.GetInstance().ExecuteCommand(
 				 "BraroLixReadUInt64", new string[] { 503.ToString(), "1" }, out res );
-			model.RecordingTime = (int)( ulong.Parse( res[0] ) );
+			if( res != null )
+			{
+				model.RecordingTime = (int)( ulong.Parse( res[0] ) );
+			}
 
 			//記録可能残り時間[s]
 			CommandManager.GetInstance().ExecuteCommand(
 				 "BraroLixReadUInt64", new string[] { 502.ToString(), "1" }, out res );
-			model.RecordableTime = (int)( ulong.Parse( res[0] ) );
+			if( res != null )
+			{
+				model.RecordableTime = (int)( ulong.Parse( res[0] ) );
+			}
 
 			//RecordingFilePath
 			CommandManager.GetInstance().ExecuteCommand(
 				 "BraroLixReadString", new string[] { 504.ToString() }, out res );
-			model.RecordingFilePath = res[0];
+			if( res != null )
+			{
+				model.RecordingFilePath = res[0];
+			}
 
 			//InstInputCh
 			for( int i = 0; i < model.MountedInputChannelCount; i++ )
@@ -675,7 +690,7 @@ namespace DS5000Main
 				string[] resOver;
 				CommandManager.GetInstance().ExecuteCommand(
 					 "BraroLixReadInt32", new string[] { string.Format( "{0},{1}", 507, i ), "1" }, out resOver );
-				if( resInst != null )
+				if( resInst != null && resHold != null && resOver != null )
 				{
 					model.SetInstInputChValue( i, float.Parse( resInst[0] ) );
 					model.SetHoldInputChValue( i, float.Parse( resHold[0] ) );
