@@ -68,14 +68,22 @@ namespace DS5000Main
 
         private void FanOperationTemperatureButton_Click(object sender, RoutedEventArgs e)
         {
-            // int.Parse throws FormatException on empty or non-numeric text, and OverflowException
+            // int.TryParse rejects empty or non-numeric text, and values
             // outside the int range.
-            _mainModel.FanOperationTemperature = int.Parse(FanOperationTemperatureTextBox.Text);
+            int fanOperationTemperature;
+            if (int.TryParse(FanOperationTemperatureTextBox.Text, out fanOperationTemperature))
+            {
+                _mainModel.FanOperationTemperature = fanOperationTemperature;
+            }
         }
 
         private void MonitorProcessIntervalButton_Click(object sender, RoutedEventArgs e)
         {
-            _mainModel.MonitorProcessInterval = int.Parse(MonitorProcessIntervalTextBox.Text);
+            int monitorProcessInterval;
+            if (int.TryParse(MonitorProcessIntervalTextBox.Text, out monitorProcessInterval))
+            {
+                _mainModel.MonitorProcessInterval = monitorProcessInterval;
+            }
         }
     }
 }
