@@ -34,6 +34,7 @@ namespace DS5000Main
       _timer.Interval = new TimeSpan(0, 0, 0, 0, 500);
       _timer.Tick += Timer_Tick;
       _timer.Start();
+      this.Closed += (s, e) => _timer.Stop();
     }
 
     private void Timer_Tick(object sender, EventArgs e)
