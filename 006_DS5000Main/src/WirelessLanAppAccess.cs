@@ -52,9 +52,9 @@ namespace DS5000Main
 
             copyData.dwData = IntPtr.Zero;
             copyData.lpData = param;
-            // Length * 2 + 1 is more than the ANSI byte count. "ssid ab" has 7 characters, so the
-            // result is 15.
-            copyData.cbData = (param.Length * 2) + 1;
+            // ANSI byte count plus the terminating null. "ssid ab" has 7 characters, so the
+            // result is 8.
+            copyData.cbData = System.Text.Encoding.Default.GetByteCount(param) + 1;
 
             W32APIWrapper.SendMessage(_handle, W32APIWrapper.WM_COPYDATA, 0, ref copyData);
         }
@@ -74,7 +74,7 @@ namespace DS5000Main
             W32APIWrapper.COPYDATASTRUCT copyData = new W32APIWrapper.COPYDATASTRUCT();
             copyData.dwData = IntPtr.Zero;
             copyData.lpData = param;
-            copyData.cbData = (param.Length * 2) + 1;
+            copyData.cbData = System.Text.Encoding.Default.GetByteCount(param) + 1;
             W32APIWrapper.SendMessage(_handle, W32APIWrapper.WM_COPYDATA, 0, ref copyData);
         }
 
