@@ -71,9 +71,9 @@ namespace DS5000Update
         /// </summary>
         private void RegisterReactiveProperty()
         {
-            // FinishedFrameCount is not synchronized here, so its view property keeps its initial
-            // value of 0.
+            // Each view property is synchronized with the model, including FinishedFrameCount.
             FrameCount = _model.ToReactivePropertyAsSynchronized(m => m.FrameCount).AddTo(Disposable);
+            FinishedFrameCount = _model.ToReactivePropertyAsSynchronized(m => m.FinishedFrameCount).AddTo(Disposable);
             UpdateStatus = _model.ToReactivePropertyAsSynchronized(m => m.UpdateStatus).AddTo(Disposable);
             // IsUpdating is two-way, so a change from the view is also written back to the model.
             IsUpdating = _model.ToReactivePropertyAsSynchronized(m => m.IsUpdating).AddTo(Disposable);
