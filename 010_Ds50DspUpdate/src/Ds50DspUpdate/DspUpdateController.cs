@@ -1074,8 +1074,8 @@ namespace Ds50DspUpdate
                     complete = this.GetWordDataA0File(streamReader, ref readIndex, ref datBuf[i]);
                     if (!complete)
                     {
-                        // On a short final packet the buffer is cut to the read count and sent.
-                        // The send after the loop then sends the same cut buffer again.
+                        // On a short final packet the buffer is cut to the read count and sent
+                        // here only.
                         Array.Resize<short>(ref datBuf, i);
                         hardwareController.SendShort(datBuf, 0x03);
                         this.processState.CurrentByte = readIndex;
@@ -1084,9 +1084,8 @@ namespace Ds50DspUpdate
                     }
                 }
 
-                // Runs after both a full packet and the break above, so a short final packet is
-                // sent twice.
-                hardwareController.SendShort(datBuf, 0x03);
+                if (complete)
+                    hardwareController.SendShort(datBuf, 0x03);
                 this.processState.CurrentByte = readIndex;
             }
             while (complete);
@@ -1110,9 +1109,8 @@ namespace Ds50DspUpdate
                     complete = this.GetByteDataA0File(streamReader, ref readIndex, ref datBuf[i]);
                     if (!complete)
                     {
-                        // Cuts the buffer to the bytes read before the end. The SendByte after the
-                        // loop sends it again, and a caller passing the array by ref gets it back
-                        // shortened.
+                        // Cuts the buffer to the bytes read before the end and sends it here only,
+                        // and a caller passing the array by ref gets it back shortened.
                         Array.Resize<byte>(ref datBuf, i);
                         hardwareController.SendByte(datBuf, 0x03);
                         this.processState.CurrentByte = readIndex;
@@ -1121,7 +1119,8 @@ namespace Ds50DspUpdate
                     }
                 }
 
-                hardwareController.SendByte(datBuf, 0x03);
+                if (complete)
+                    hardwareController.SendByte(datBuf, 0x03);
                 this.processState.CurrentByte = readIndex;
             }
             while (complete);
@@ -1149,8 +1148,7 @@ namespace Ds50DspUpdate
 
                     if (!complete)
                     {
-                        // Same flow as the byte version: the cut final packet is sent here and
-                        // again after the loop.
+                        // Same flow as the byte version: the cut final packet is sent here only.
                         Array.Resize<int>(ref datBuf, i);
                         hardwareController.SendLong(datBuf, 0x03);
                         this.processState.CurrentByte = readIndex;
@@ -1159,7 +1157,8 @@ namespace Ds50DspUpdate
                     }
                 }
 
-                hardwareController.SendLong(datBuf, 0x03);
+                if (complete)
+                    hardwareController.SendLong(datBuf, 0x03);
                 this.processState.CurrentByte = readIndex;
             }
             while (complete);
