@@ -270,6 +270,7 @@ namespace ControlModule
                     {
                         BrarolixDebugCheckAndTrace0("client.Receive catch, " + e.Message + "\n");
                         isReceiveSuccess = false;
+                        byteRead = 0;
                     }
 
                     try
