@@ -225,7 +225,7 @@ namespace Zensatro.Shared.MvvmBase
             return source
                 .CollectionChangedAsObservable()
                 .Where(e => e.Action == NotifyCollectionChangedAction.Reset)
-                .Select(e => e.NewItems.Cast<T>().ToArray());
+                .Select(e => e.NewItems?.Cast<T>().ToArray() ?? new T[0]);
         }
     }
 }
