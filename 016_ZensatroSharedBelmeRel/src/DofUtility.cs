@@ -149,13 +149,16 @@ namespace Zensatro.Shared.BelmeRel
       int ret = 0;
 
       // Trailing NUL characters are stripped, so names read from fixed-width fields still match;
-      // "+X" is not recognized and maps to 0.
+      // "+X" and "X" both map to 1.
       var temp = ArrayUtility.NullSafe(direction).TrimEnd('\0').ToUpper();
       ret = temp switch
       {
         "X" => 1,
         "Y" => 2,
         "Z" => 3,
+        "+X" => 1,
+        "+Y" => 2,
+        "+Z" => 3,
         "-X" => -1,
         "-Y" => -2,
         "-Z" => -3,

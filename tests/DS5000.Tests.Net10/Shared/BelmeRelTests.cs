@@ -243,7 +243,7 @@ namespace DS5000.Tests
             Assert.Equal("+Z", DofUtility.DofInformationToString(0, 3));
             Assert.Equal(string.Empty, DofUtility.DofInformationToString(5, 4));
             Assert.Equal(-2, DofUtility.DofDirectionToInt("-y\0\0"));
-            Assert.Equal(0, DofUtility.DofDirectionToInt("+X"));
+            Assert.Equal(1, DofUtility.DofDirectionToInt("+X"));
         }
 
         [Fact]
