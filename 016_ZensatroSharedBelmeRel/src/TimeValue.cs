@@ -279,7 +279,7 @@ namespace Zensatro.Shared.BelmeRel {
         public static bool TryParseFromHClock(string str, out TimeValue timeValue) {
             // Hours take up to four digits. Empty fields count as zero, so "::5" parses to 5 s. A
             // null string throws ArgumentNullException from Regex.IsMatch.
-            if (Regex.IsMatch(str, "^-{0,1}[0-9]{0,4}:[0-9]{0,2}:[0-9]{0,2}.[0-9]*$") ||
+            if (Regex.IsMatch(str, "^-{0,1}[0-9]{0,4}:[0-9]{0,2}:[0-9]{0,2}\\.[0-9]*$") ||
                 Regex.IsMatch(str, "^-{0,1}[0-9]{0,4}:[0-9]{0,2}:[0-9]{0,2}$")) {
 
                 var isMinus = 1m;
@@ -294,8 +294,8 @@ namespace Zensatro.Shared.BelmeRel {
                     .Select(x => string.IsNullOrWhiteSpace(x) ? "0" : x)
                     .ToArray();
 
-                // The pattern's '.' matches any character, including ':', so a fourth field can
-                // reach here. Only three fields are accepted. "1:02:03.5" gives 3723.5 s.
+                // The pattern allows exactly two colons, so three fields reach here. Only three
+                // fields are accepted. "1:02:03.5" gives 3723.5 s.
                 if (splitStr.Length == 3) {
                     var second =
                         decimal.Parse(splitStr[0]) * 60.0m * 60.0m +

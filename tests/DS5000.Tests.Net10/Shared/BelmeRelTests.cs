@@ -31,6 +31,7 @@ namespace DS5000.Tests
             Assert.Equal(-5m, TimeValue.ParseFromHClock("-::5").SecondReal);
             Assert.False(TimeValue.TryParseFromHClock("1:02", out _));
             Assert.False(TimeValue.TryParseFromHClock("1:02:03:04", out _));
+            Assert.False(TimeValue.TryParseFromHClock("1:02:03x5", out _));
 
             Assert.Equal(4m, (decimal)(t - 3721.5m));
             Assert.Equal(500m, (1000L / new TimeValue(2m)).SecondReal);
