@@ -143,13 +143,13 @@ namespace Zensatro.Shared.BelmeRel
             {
                 return true;
             }
-            else if (!ValidateFilePathIsNotUriPath(path))
-            {
-                return false;
-            }
 
             try
             {
+                if (!ValidateFilePathIsNotUriPath(path))
+                {
+                    return false;
+                }
                 var result = false;
                 // An empty root, as for a relative path, leaves the result false.
                 var root = System.IO.Path.GetPathRoot(path);                // "C:\"

@@ -269,6 +269,7 @@ namespace DS5000.Tests
             File.SetAttributes(existing, FileAttributes.Normal);
             Assert.True(ValidationUtility.ValidateFilePathIsNotUriPath("file:///C:/data/a.csv"));
             Assert.False(ValidationUtility.ValidateFilePathIsNotUriPath(@"\\server\share\a.csv"));
+            Assert.False(ValidationUtility.ValidateFilePathIsNotNetworkDrive("a.csv"));
         }
 
         private static class Texts
