@@ -126,11 +126,11 @@ namespace Zensatro.Shared.BelmeRel
             int tmp;
             do
             {
-                // Zero never leaves a nonzero result; the index falls to -1, and the shift uses
-                // only its low five bits, so this loops without end.
+                // Zero never leaves a nonzero result, so the loop stops at index 0 and zero
+                // gives (0, 1).
                 tmp = value >> --i;
             }
-            while (tmp == 0);
+            while (tmp == 0 && i > 0);
 
             return (i, i + 1);
         }

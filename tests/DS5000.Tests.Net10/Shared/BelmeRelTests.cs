@@ -232,6 +232,7 @@ namespace DS5000.Tests
             Assert.Equal(5.0, ValueConverter.BitValueToPhysicalValue(2.0f, range, scale, 10, 1, 2m, 1));
             Assert.Equal(double.MaxValue, ValueConverter.BitValueToPhysicalValue(double.MaxValue, range, scale, 0, 0, 2m, 2));
             Assert.Equal((2, 3), ValueConverter.GetBinaryDigit(5));
+            Assert.Equal((0, 1), ValueConverter.GetBinaryDigit(0));
             Assert.Equal(123.5m, 123.456m.RoundByString(4));
             Assert.Equal(new byte[] { 0, 0, 0, 0, 0, 1, 0, 1 }, new byte[] { 5 }.BitArrayToByteArray().ToArray());
             Assert.Equal(1.0f, ValueConverter.IntRepresentationToFloat(ValueConverter.FloatToIntRepresentation(1.0f)));
