@@ -338,7 +338,8 @@ namespace Ds50DspUpdate
         /// </summary>
         private void InstallRuntime()
         {
-            // These switches go first and the batch file path is appended after them.
+            // These switches go first and the batch file path is appended after them, quoted, as
+            // it holds spaces.
             string optionArgs = @"/DSANY /55024E84-B32A-4704-9D5A-E197139918A4 ";
             try
             {
@@ -353,7 +354,7 @@ namespace Ds50DspUpdate
                     {
                         FileName = DS5000UpdaterPath,
                         CreateNoWindow = true,
-                        Arguments = optionArgs + arg,
+                        Arguments = optionArgs + "\"" + arg + "\"",
                         Verb = "RunAs",
                         UseShellExecute = true
                     }
