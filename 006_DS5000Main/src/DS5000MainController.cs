@@ -734,7 +734,7 @@ namespace DS5000Main
             {
                 process.StartInfo.FileName = exeName;
                 process.StartInfo.CreateNoWindow = true;
-                process.StartInfo.Arguments = arguments + fileName;
+                process.StartInfo.Arguments = arguments + "\"" + fileName + "\"";
                 process.Start();
             }
             catch
