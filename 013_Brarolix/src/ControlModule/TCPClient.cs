@@ -586,7 +586,7 @@ namespace ControlModule
             if (System.IO.File.Exists(@"Brarolix_ConnectPort.txt"))
             {
                 int myParseInt;
-                var firstLine = System.IO.File.ReadLines(@"Brarolix_ConnectPort.txt").First();
+                var firstLine = System.IO.File.ReadLines(@"Brarolix_ConnectPort.txt").FirstOrDefault();
 
                 if (int.TryParse(firstLine, out myParseInt))
                 {
