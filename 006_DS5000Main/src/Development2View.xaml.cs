@@ -68,10 +68,9 @@ namespace DS5000Main
 
         private void FanOperationTemperatureButton_Click(object sender, RoutedEventArgs e)
         {
-            // int.TryParse rejects empty or non-numeric text, and values
-            // outside the int range.
-            int fanOperationTemperature;
-            if (int.TryParse(FanOperationTemperatureTextBox.Text, out fanOperationTemperature))
+            // Empty or non-numeric text, or a value outside the int range, leaves the setting
+            // as it is.
+            if (int.TryParse(FanOperationTemperatureTextBox.Text, out int fanOperationTemperature))
             {
                 _mainModel.FanOperationTemperature = fanOperationTemperature;
             }
@@ -79,8 +78,7 @@ namespace DS5000Main
 
         private void MonitorProcessIntervalButton_Click(object sender, RoutedEventArgs e)
         {
-            int monitorProcessInterval;
-            if (int.TryParse(MonitorProcessIntervalTextBox.Text, out monitorProcessInterval))
+            if (int.TryParse(MonitorProcessIntervalTextBox.Text, out int monitorProcessInterval))
             {
                 _mainModel.MonitorProcessInterval = monitorProcessInterval;
             }
