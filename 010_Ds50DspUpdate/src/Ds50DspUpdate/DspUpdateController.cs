@@ -1074,18 +1074,14 @@ namespace Ds50DspUpdate
                     complete = this.GetWordDataA0File(streamReader, ref readIndex, ref datBuf[i]);
                     if (!complete)
                     {
-                        // On a short final packet the buffer is cut to the read count and sent
-                        // here only.
+                        // On a short final packet the buffer is cut to the read count, and the send
+                        // after the loop sends it once.
                         Array.Resize<short>(ref datBuf, i);
-                        hardwareController.SendShort(datBuf, 0x03);
-                        this.processState.CurrentByte = readIndex;
-
                         break;
                     }
                 }
 
-                if (complete)
-                    hardwareController.SendShort(datBuf, 0x03);
+                hardwareController.SendShort(datBuf, 0x03);
                 this.processState.CurrentByte = readIndex;
             }
             while (complete);
@@ -1109,18 +1105,14 @@ namespace Ds50DspUpdate
                     complete = this.GetByteDataA0File(streamReader, ref readIndex, ref datBuf[i]);
                     if (!complete)
                     {
-                        // Cuts the buffer to the bytes read before the end and sends it here only,
-                        // and a caller passing the array by ref gets it back shortened.
+                        // Cuts the buffer to the bytes read before the end for the send after the
+                        // loop, and a caller passing the array by ref gets it back shortened.
                         Array.Resize<byte>(ref datBuf, i);
-                        hardwareController.SendByte(datBuf, 0x03);
-                        this.processState.CurrentByte = readIndex;
-
                         break;
                     }
                 }
 
-                if (complete)
-                    hardwareController.SendByte(datBuf, 0x03);
+                hardwareController.SendByte(datBuf, 0x03);
                 this.processState.CurrentByte = readIndex;
             }
             while (complete);
@@ -1148,17 +1140,13 @@ namespace Ds50DspUpdate
 
                     if (!complete)
                     {
-                        // Same flow as the byte version: the cut final packet is sent here only.
+                        // Same flow as the byte version: the cut packet is sent after the loop.
                         Array.Resize<int>(ref datBuf, i);
-                        hardwareController.SendLong(datBuf, 0x03);
-                        this.processState.CurrentByte = readIndex;
-
                         break;
                     }
                 }
 
-                if (complete)
-                    hardwareController.SendLong(datBuf, 0x03);
+                hardwareController.SendLong(datBuf, 0x03);
                 this.processState.CurrentByte = readIndex;
             }
             while (complete);
