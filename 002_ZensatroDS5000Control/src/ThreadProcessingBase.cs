@@ -244,7 +244,7 @@ namespace Zensatro.DS5000Control
 
         #region Methods for Thread
         /// <summary>
-        /// It 's a main loop of processing in the thread of ' analysis transmission '. 
+        /// It 's a main loop of processing in the thread of ' record transmission ' and ' analysis transmission '. 
         /// </summary>
         private void ThreadMainLoopForAnalysisTransmitter()
         {
@@ -278,7 +278,7 @@ namespace Zensatro.DS5000Control
         }
 
         /// <summary>
-        /// It's a main cyclic process in the thread of analysis transmission.
+        /// It's a main cyclic process in the thread of record or analysis transmission.
         /// </summary>
         /// <returns>Result. 1 executed, 0 not executed and -1 error.</returns>
         protected virtual int ThreadCyclicProcessForTransmitter(out bool isBusy, out bool hasDone)
@@ -413,6 +413,7 @@ namespace Zensatro.DS5000Control
                 case ProcessingType.DataAcquirer:
                     action = new Action(ThreadMainLoopForDataAcquirer);
                     break;
+                case ProcessingType.RecordTransmitter:
                 case ProcessingType.AnalysisTransmitter:
                     action = new Action(ThreadMainLoopForAnalysisTransmitter);
                     break;

@@ -8,6 +8,7 @@ namespace DS5000Main
     using DS50RecordCondition;
     using System.Net.Sockets;
     using System.Net.NetworkInformation;
+    using System.Security.Cryptography;
     using System.Windows;
     using Zensatro.Shared.BelraLor;
     using System.Linq;
@@ -841,7 +842,8 @@ namespace DS5000Main
         }
 
         /// <summary>
-        /// MACアドレスからユニークなSSIDとパスワード情報を作成します
+        /// MACアドレスからユニークなSSIDを、暗号論的乱数からパスワードを作成します
+        /// (パスワードは公開されるMACアドレスから導けないこと。呼出側が設定ファイルに保存して使い続けます)
         /// </summary>
         /// <param name="macAddress"></param>
         /// <param name="ssid"></param>
@@ -863,7 +865,7 @@ namespace DS5000Main
 
                 for (var i = 0; i < ValuesConstants.PASSWORD_LENGTH; i++)
                 {
-                    pass = $"{pass}{seed.Next(0, 9)}";
+                    pass = $"{pass}{RandomNumberGenerator.GetInt32(0, 9)}";
                 }
             }
             catch

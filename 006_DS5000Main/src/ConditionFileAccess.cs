@@ -23,6 +23,8 @@ namespace DS5000Main
         public CommonDefine.StorageType RecordingTargetStorage { get; set; }
         /// <summary> レベルモニタの表示方法 </summary>
         public CommonDefine.LevelMonitorDisplayType LevelMonitorDisplayType { get; set; }
+        /// <summary> 無線LANのパスワード (空なら起動時に作成) </summary>
+        public string WirelessPassword { get; set; } = string.Empty;
     }
 
     /// <summary>

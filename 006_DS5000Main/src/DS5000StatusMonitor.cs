@@ -269,11 +269,15 @@ namespace DS5000Main
 				if( false == string.IsNullOrEmpty( model.MacAddress ) )
 				{
 					string sSid, sPass;
-					// The SSID and password are derived from the MAC address, so they follow
-					// whichever Ethernet adapter is listed first.
+					// The SSID is derived from the MAC address, so it follows whichever Ethernet
+					// adapter is listed first. The password is random and kept in the settings file:
+					// a new one is made only when none was saved.
 					CommonDefine.CreateUniqueSsidAndPassFromMacAddress( model.MacAddress, out sSid, out sPass );
 					model.SSID = sSid;
-					model.WirelessPassword = sPass;
+					if( string.IsNullOrEmpty( model.WirelessPassword ) )
+					{
+						model.WirelessPassword = sPass;
+					}
 				}
 			}
 		}

@@ -269,6 +269,7 @@ namespace DS5000Main
             BackLightOffMin = condition.LightOffTimeMinute;
             RecordingTargetStorage = condition.RecordingTargetStorage;
             LevelMonitorDisplayType = condition.LevelMonitorDisplayType;
+            WirelessPassword = condition.WirelessPassword;
             // PhoneChannel is zero-based and MountedInputChannelCount is a count. For example,
             // with 8 channels mounted, channels 0–7 are kept and channel 8 falls back to 0. This
             // check runs after all values are loaded, so it uses whatever mounted count is set at
@@ -284,7 +285,7 @@ namespace DS5000Main
         {
             // 各条件を更新
             condition.DSName = DSName;
-            // This writes back the same seven values that UpdateModelByCondition reads, so a round
+            // This writes back the same eight values that UpdateModelByCondition reads, so a round
             // trip keeps them, apart from the phone channel reset there.
             condition.PhoneOutCHNumber = PhoneChannel;
             condition.PhoneOutVolume = PhoneVolume;
@@ -292,6 +293,7 @@ namespace DS5000Main
             condition.LightOffTimeMinute = BackLightOffMin;
             condition.RecordingTargetStorage = RecordingTargetStorage;
             condition.LevelMonitorDisplayType = LevelMonitorDisplayType;
+            condition.WirelessPassword = WirelessPassword;
         }
         /// <summary> 接続アプリケーション名のラップ値（取得/設定） </summary>
         public string ConnectApplicationName

@@ -398,13 +398,14 @@ namespace Zensatro.Shared.BelmeRel {
 					EndAddress += (uint)length;
 					DataSize += (uint)length;
 
-					// Drops the oldest samples: DataSize 980 plus 50 with size 1000 advances the
-					// start by 30.
-					if (DataSize > RingBufferSize) {
-						uint spaceLength = DataSize - RingBufferSize;
+					// Drops the oldest samples: the delaySample slots ahead of the end already hold
+					// the next base channel data, so at most size - delaySample are readable.
+					// DataSize 880 plus 50 with size 1000 and delay 100 advances the start by 30.
+					if (DataSize > RingBufferSize - (uint)this._delaySample) {
+						uint spaceLength = DataSize - (RingBufferSize - (uint)this._delaySample);
 						StartPosition = (StartPosition + spaceLength) % RingBufferSize;
 						StartAddress += spaceLength;
-						DataSize = RingBufferSize;
+						DataSize = RingBufferSize - (uint)this._delaySample;
 					}
 				}
 

@@ -233,10 +233,10 @@ namespace Ds50DspUpdate
 
                     JalnovoDebugLog.DebugOutputString("UpdateTargetInformation()", "switch = default");
 
-                    // An unknown model is recorded as the reason, but the code below still sets
-                    // the target fields, and then the reason is overwritten with success.
+                    // An unknown model is recorded as the reason and the lookup ends here, as for a
+                    // front-end that does not answer.
                     this.completedReason = DspUpdateUtility.CompletedReasons.HardwareModelUnknown;
-                    break;
+                    return;
             }
 
             JalnovoDebugLog.DebugOutputString("UpdateTargetInformation()", "settingInformation.UpdateFile", this.settingInformation.UpdateFile.ToString());
@@ -247,8 +247,7 @@ namespace Ds50DspUpdate
             this.targerInformation.InputChannelCount = frontendInformation.InputChannelCount;
             this.targerInformation.SignalOutputChannelCount = frontendInformation.SignalOutputChannelCount;
 
-            // Set on every path that gets here, including an unknown model, so the default case
-            // above does not hold.
+            // Set on every path that gets here: a known model.
             this.completedReason = DspUpdateUtility.CompletedReasons.CompletedSuccessful;
 
             JalnovoDebugLog.DebugOutputString("UpdateTargetInformation()", "End of UpdateTargetInformation");

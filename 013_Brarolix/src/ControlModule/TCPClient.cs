@@ -432,6 +432,7 @@ namespace ControlModule
                     {
                         BrarolixDebugCheckAndTrace0("putBinary Error" + retPutBinary + "\n");
 
+                        errorCode = -500001;    // Unexpected: the reply holds no return items to read
                         doSeedexec = true;
                     }
                 }
@@ -444,12 +445,13 @@ namespace ControlModule
             {
                 BrarolixDebugCheckAndTrace0("putBinary Exception\n");
 
+                errorCode = -500001;
                 doSeedexec = true;
             }
 
-            // Any decode failure or positive device status replaces the result with the transport
-            // errorCode. After a successful transfer that value is 0, so callers see 0 and re-read
-            // the status from ReturnItemList themselves.
+            // A positive device status replaces the result with the transport errorCode. After a
+            // successful transfer that value is 0, so callers see 0 and re-read the status from
+            // ReturnItemList themselves. A reply that fails to decode answers -500001 instead.
             if (doSeedexec == true)
             {
                 returnValue = errorCode;

@@ -188,10 +188,14 @@ namespace DS5000.Tests
             Assert.Equal(12, posLen);
             Assert.False(overrun);
 
+            // full: the 4 slots ahead of the end hold the next base data, so 12 stay readable
             for (int chunk = 4; chunk < 6; chunk++)
                 buffer.Write(new[] { new double[4], new double[4] }, null, null, new int[4], null, new ulong[4], 4, 4);
-            Assert.Equal(1004UL, buffer.StartAddress);
-            Assert.Equal(0, buffer.Read(ref outReal, ref outImag, ref rev, ref trigOut, ref over, ref addrOut, 1003, 3, ref overrun));
+            Assert.Equal(1008UL, buffer.StartAddress);
+            Assert.Equal(3, buffer.Read(ref outReal, ref outImag, ref rev, ref trigOut, ref over, ref addrOut, 1008, 3, ref overrun));
+            Assert.Equal(new double[] { 8, 9, 10 }, outReal[0]);
+            Assert.Equal(new double[] { 112, 113, 114 }, outReal[1]);
+            Assert.Equal(0, buffer.Read(ref outReal, ref outImag, ref rev, ref trigOut, ref over, ref addrOut, 1007, 3, ref overrun));
             Assert.True(overrun);
         }
 

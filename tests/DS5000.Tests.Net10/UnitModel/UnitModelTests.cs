@@ -19,10 +19,16 @@ namespace DS5000.Tests
         public void SettingsFileKeepsTheUnitSettingsAcrossARestart()
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".d5c");
+            // the SSID follows the MAC address; the password cannot be derived from it
+            CommonDefine.CreateUniqueSsidAndPassFromMacAddress("00155D010203", out string ssid, out string password);
+            CommonDefine.CreateUniqueSsidAndPassFromMacAddress("00155D010203", out string sameSsid, out string otherPassword);
+            Assert.Equal((8, ssid, 8), (password.Length, sameSsid, otherPassword.Length));
+            Assert.NotEqual(password, otherPassword);
             try
             {
                 var model = new MainModel
                 {
+                    WirelessPassword = password,
                     MountedInputChannelCount = 8, DSName = "Unit-A", PhoneChannel = 5, PhoneVolume = 12, BackLightOff = true,
                     BackLightOffMin = 7, RecordingTargetStorage = CommonDefine.StorageType.USB2,
                     LevelMonitorDisplayType = CommonDefine.LevelMonitorDisplayType.Log,
@@ -39,6 +45,7 @@ namespace DS5000.Tests
                 Assert.Equal(("Unit-A", 5, 12, true, 7), (next.DSName, next.PhoneChannel, next.PhoneVolume, next.BackLightOff, next.BackLightOffMin));
                 Assert.Equal(CommonDefine.StorageType.USB2, next.RecordingTargetStorage);
                 Assert.Equal(CommonDefine.LevelMonitorDisplayType.Log, next.LevelMonitorDisplayType);
+                Assert.Equal(password, next.WirelessPassword);
             }
             finally
             {

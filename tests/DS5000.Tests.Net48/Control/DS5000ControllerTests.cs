@@ -1,3 +1,4 @@
+using System.Threading;
 using DS5000Control;
 using Xunit;
 using Zensatro.DS5000Control;
@@ -117,6 +118,34 @@ namespace DS5000.Tests
             Assert.Equal("EX-4100", Feature.EX4100.GetName());
             Assert.Equal("ギアノイズシリーズ", Product.GearNoise.GetName());
             Assert.Equal("EXAngle", Product.ExAngle.GetName());
+        }
+
+        [Fact]
+        public void RecordTransmitterThreadRunsItsCycleOnResume()
+        {
+            using (var sender = new RecordSender())
+            {
+                Assert.Equal(ThreadProcessingState.Suspended, sender.State);
+                sender.Run();
+                Assert.True(SpinWait.SpinUntil(() => sender.Calls == 1 && sender.State == ThreadProcessingState.Suspended, 5000));
+            }
+        }
+
+        private sealed class RecordSender : ThreadProcessingBase
+        {
+            public volatile int Calls;
+
+            public RecordSender() : base(ProcessingType.RecordTransmitter) { }
+
+            public void Run() => Resume();
+
+            protected override int ThreadCyclicProcessForTransmitter(out bool isBusy, out bool hasDone)
+            {
+                isBusy = false;
+                hasDone = true;
+                Calls++;
+                return 1;
+            }
         }
     }
 }

@@ -1,7 +1,10 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
+using System.Threading.Tasks;
 using Brarolix;
 using Xunit;
 using Zensatro.DS5000Control;
@@ -45,6 +48,32 @@ namespace DS5000.Tests
                 Assert.Equal(256 * 8, samples.Length);
                 Assert.Equal(0, api.BrarolixReadInt32(new[] { 202 }, back));      // the unit still answers
                 Assert.Equal(8, back[0]);
+            }
+        }
+
+        [Fact]
+        public void ReplyThatIsNoCommandDoesNotConnect()
+        {
+            Environment.SetEnvironmentVariable("ComSpec", "/bin/true");
+            var listener = new TcpListener(IPAddress.IPv6Loopback, 0);
+            listener.Start();
+            Task.Run(() =>
+            {
+                using (Socket peer = listener.AcceptSocket())
+                {
+                    peer.Receive(new byte[65536]);
+                    peer.Send(BitConverter.GetBytes(4L).Concat(new byte[] { 1, 2, 3, 4 }).ToArray());
+                    peer.Receive(new byte[65536]);
+                }
+            });
+            try
+            {
+                using (var api = new BrarolixApi())
+                    Assert.False(api.ConnectDS5000("::1", ((IPEndPoint)listener.LocalEndpoint).Port, 0, "test"));
+            }
+            finally
+            {
+                listener.Stop();
             }
         }
 
