@@ -401,11 +401,12 @@ namespace Zensatro.Shared.BelmeRel {
 					// Drops the oldest samples: the delaySample slots ahead of the end already hold
 					// the next base channel data, so at most size - delaySample are readable.
 					// DataSize 880 plus 50 with size 1000 and delay 100 advances the start by 30.
-					if (DataSize > RingBufferSize - (uint)this._delaySample) {
-						uint spaceLength = DataSize - (RingBufferSize - (uint)this._delaySample);
+					uint readableSize = RingBufferSize - (uint)this._delaySample;
+					if (DataSize > readableSize) {
+						uint spaceLength = DataSize - readableSize;
 						StartPosition = (StartPosition + spaceLength) % RingBufferSize;
 						StartAddress += spaceLength;
-						DataSize = RingBufferSize - (uint)this._delaySample;
+						DataSize = readableSize;
 					}
 				}
 
